@@ -1,0 +1,15 @@
+namespace Telbezo.Obnotro.Elverio.Service {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://interfaces.sense.at/xsd")]
+    public partial class UpdateConfidentialityCodeResult : AdaptorResponse {
+        
+        private DocumentMetaInformation documentMetaInformationField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true, Order=0)]
+        public DocumentMetaInformation documentMetaInformation {
+            get { return this.documentMetaInformationField; }
+            set { this.documentMetaInformationField = value; }
+        }
+    }
+}
