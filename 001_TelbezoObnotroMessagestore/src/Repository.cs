@@ -1,6 +1,7 @@
 using System.Security.Cryptography;
 using System.Text;
 using Google.Protobuf;
+using static Google.Protobuf.WellKnownTypes.TimeExtensions;
 using Microsoft.EntityFrameworkCore;
 using Telbezo.Obnotro.Messages;
 using Telbezo.Obnotro.Model;

@@ -410,8 +410,8 @@ public class IheObnotroAdaptor : IObnotroAdaptor
             assertionResult.Value,
             settings.Kbs,
             zpiPatienResult.Value.BPk,
-            IdentMethod.Item103,
-            TRType.Item101);
+            IdentMethod.PIM103,
+            TRType.K101);
 
         if (result.IsError)
         {
@@ -657,8 +657,7 @@ public class IheObnotroAdaptor : IObnotroAdaptor
             UniqueId = MediId
         };
 
-        // The unique id is passed as the requested mime type as well. Since metadata.UniqueId is
-        // MediId, the transformer target is "medi".
-        return GetDocument(session, patient, metadata.UniqueId, metadata.UniqueId);
+        // The medication list is returned as HTML, like any document shown in the viewer.
+        return GetDocument(session, patient, metadata.UniqueId, "text/html");
     }
 }

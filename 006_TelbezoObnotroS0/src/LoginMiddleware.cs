@@ -44,16 +44,16 @@ public class LoginMiddleware(RequestDelegate _)
                 // again and sent to the error page.
                 switch ((TdUseCases)utype)
                 {
-                    case TdUseCases.kbs:
+                    case TdUseCases.Kbs:
                         httpContext.Response.Redirect(base_path + "/kbs");
                         return;
-                    case TdUseCases.pfs:
+                    case TdUseCases.Find:
                         httpContext.Response.Redirect(base_path + "/findpatient");
                         return;
-                    case TdUseCases.dvs:
+                    case TdUseCases.Documents:
                         httpContext.Response.Redirect(base_path + "/documentsview");
                         return;
-                    case TdUseCases.ptf:
+                    case TdUseCases.NurseTransferNotePreview:
                         // Keeps the other query parameters for the transfer note but drops the
                         // token. Repeated keys keep only their first value.
                         var querystring = httpContext.Request.Query.Select(x => new KeyValuePair<string, string?>(x.Key, x.Value.FirstOrDefault())).ToDictionary(x => x.Key, x => x.Value);

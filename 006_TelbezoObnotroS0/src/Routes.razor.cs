@@ -22,7 +22,7 @@ namespace Telbezo.Obnotro.S0
 			{
 				routerBuilder.OpenComponent<Router>(2);
 				routerBuilder.AddAttribute(3, "AppAssembly", typeof(App).Assembly);
-				routerBuilder.AddAttribute(4, "Found", (RenderFragment<RouteData>)(routeData => foundBuilder =>
+				routerBuilder.AddAttribute(4, "Found", (RenderFragment<Microsoft.AspNetCore.Components.RouteData>)(routeData => foundBuilder =>
 				{
 					foundBuilder.OpenComponent<AuthorizeRouteView>(5);
 					foundBuilder.AddAttribute(6, "RouteData", routeData);

@@ -17,13 +17,13 @@ namespace Telbezo.Obnotro
 
     public interface IMessageRepository
     {
-        Task<(SessionInfo, ICQMessage, CQResultContainer)> Get(string token);
+        Task<(SessionInfo session, ICQMessage message, CQResultContainer result)> Get(string token);
 
         Task Set(SessionInfo session, ICQMessage message, CQResultContainer result);
 
         Task<CQLogEntry[]> GetLogs(SessionInfo session, PatientInfo patient, bool includeFailed, Type[] messageTypes = null);
 
-        Task<(bool, string)> IsFourEyesPrincipleFullfilled(SessionInfo session, ICQMessage message);
-        Task<(bool, string)> IsPatientConfirmed(SessionInfo session, ICQMessage message);
+        Task<(bool valid, string message)> IsFourEyesPrincipleFullfilled(SessionInfo session, ICQMessage message);
+        Task<(bool valid, string message)> IsPatientConfirmed(SessionInfo session, ICQMessage message);
     }
 }

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;
-using Telbezo.Obnotro.S0.Features.Settings;
 using Telbezo.Obnotro.S0.Services;
 
 namespace Telbezo.Obnotro.S0.Components;

@@ -28,20 +28,6 @@ public class CQService
     public async Task<CQResultContainer> Execute(CQContainer container)
     {
         _logger.LogDebug("CQService.Excute {entryCase}", container.EntryCase);
-        switch (container.EntryCase)
-        {
-            case CQContainer.EntryOneofCase.GetSectionHtml:
-            case CQContainer.EntryOneofCase.ValidateSectionXml:
-            case CQContainer.EntryOneofCase.RenderSectionHtml:
-            case CQContainer.EntryOneofCase.RenderSectionXml:
-            case CQContainer.EntryOneofCase.GetAllSectionXml:
-            case CQContainer.EntryOneofCase.RenderSectionHtmlFromXml:
-            case CQContainer.EntryOneofCase.RenderFullReportPdf:
-                // Only these rendering and report requests are recorded as feature use, with an
-                // empty detail text.
-                _featureLogger.Log($"{container.EntryCase}", "");
-                break;
-        }
         // Checked before the engine call so the local patient lookup never reaches the engine.
         if (container.EntryCase == CQContainer.EntryOneofCase.GetLocalPatient)
         {

@@ -189,21 +189,21 @@ public class NurseTransferNoteCdaProvider : INurseTransferNoteDataProvider
 
         return new Patient(patientId,
 
-            givenName: this._cda.SelectSingleNode($"{patientPath}/cda:name/cda:given", this._ns)?.InnerText ?? string.Empty,
-            familyName: this._cda.SelectSingleNode($"{patientPath}/cda:name/cda:family", this._ns)?.InnerText ?? string.Empty,
-            identifier: this._cda.SelectSingleNode("//cda:patientRole/cda:id[@root='1.2.40.0.10.1.4.3.1']/@extension", this._ns)?.InnerText ?? string.Empty,
-            academicDegree: this._cda.SelectSingleNode($"{patientPath}/cda:name/cda:prefix", this._ns)?.InnerText ?? string.Empty,
-            maritalName: this._cda.SelectSingleNode($"{patientPath}/cda:name/cda:family[@qualifier='BR']", this._ns)?.InnerText ?? string.Empty,
-            birthplace: this._cda.SelectSingleNode($"{patientPath}/cda:birthplace/cda:place/cda:addr", this._ns)?.InnerText ?? string.Empty,
-            dateOfBirth: DateTime.TryParseExact(this._cda.SelectSingleNode($"{patientPath}/cda:birthTime/@value", this._ns)?.Value, "yyyyMMdd", DateTimeFormatInfo.CurrentInfo, DateTimeStyles.AssumeLocal, out var dateOfBirth) ? dateOfBirth : DateTime.MinValue,
-            sex: sexString,
-            dateAdmission: dateAdmission,
-            dateTransfer: dateTransfer,
-            address: Address.ToAddress(this._cda.SelectSingleNode("//cda:patientRole/cda:addr", this._ns)),
-            telecom: Telecom.ToTelecom(this._cda.SelectNodes("//cda:patientRole/cda:telecom", this._ns)),
-            guardian: guardian,
-            emergencyContact: emergencyContact,
-            physician: physician);
+            GivenName: this._cda.SelectSingleNode($"{patientPath}/cda:name/cda:given", this._ns)?.InnerText ?? string.Empty,
+            FamilyName: this._cda.SelectSingleNode($"{patientPath}/cda:name/cda:family", this._ns)?.InnerText ?? string.Empty,
+            Svnr: this._cda.SelectSingleNode("//cda:patientRole/cda:id[@root='1.2.40.0.10.1.4.3.1']/@extension", this._ns)?.InnerText ?? string.Empty,
+            Prefix: this._cda.SelectSingleNode($"{patientPath}/cda:name/cda:prefix", this._ns)?.InnerText ?? string.Empty,
+            BirthName: this._cda.SelectSingleNode($"{patientPath}/cda:name/cda:family[@qualifier='BR']", this._ns)?.InnerText ?? string.Empty,
+            BirthCity: this._cda.SelectSingleNode($"{patientPath}/cda:birthplace/cda:place/cda:addr", this._ns)?.InnerText ?? string.Empty,
+            BirthTime: DateTime.TryParseExact(this._cda.SelectSingleNode($"{patientPath}/cda:birthTime/@value", this._ns)?.Value, "yyyyMMdd", DateTimeFormatInfo.CurrentInfo, DateTimeStyles.AssumeLocal, out var dateOfBirth) ? dateOfBirth : DateTime.MinValue,
+            Gender: sexString,
+            AdmissionFrom: dateAdmission,
+            AdmissionTo: dateTransfer,
+            HomeAddress: Address.ToAddress(this._cda.SelectSingleNode("//cda:patientRole/cda:addr", this._ns)),
+            Telecom: Telecom.ToTelecom(this._cda.SelectNodes("//cda:patientRole/cda:telecom", this._ns)),
+            ParticipantGuardian: guardian,
+            ParticipantVertrauensperson: emergencyContact,
+            ParticipantHausarzt: physician);
     }
 
     private Author? ReadAuthor()
@@ -228,10 +228,10 @@ public class NurseTransferNoteCdaProvider : INurseTransferNoteDataProvider
         }
 
         return new Author(guid,
-            givenName: this._cda.SelectSingleNode($"{authorPath}/cda:assignedPerson/cda:name/cda:given", this._ns)?.InnerText ?? string.Empty,
-            familyName: this._cda.SelectSingleNode($"{authorPath}/cda:assignedPerson/cda:name/cda:family", this._ns)?.InnerText ?? string.Empty,
-            function: int.TryParse(this._cda.SelectSingleNode($"{authorPath}/cda:code[@codeSystem='1.2.40.0.34.5.2']/@code", this._ns)?.Value, out var function) ? function : null,
-            telecom: Telecom.ToTelecom(this._cda.SelectNodes($"{authorPath}/cda:telecom", this._ns)));
+            GivenName: this._cda.SelectSingleNode($"{authorPath}/cda:assignedPerson/cda:name/cda:given", this._ns)?.InnerText ?? string.Empty,
+            FamilyName: this._cda.SelectSingleNode($"{authorPath}/cda:assignedPerson/cda:name/cda:family", this._ns)?.InnerText ?? string.Empty,
+            RoleCode: int.TryParse(this._cda.SelectSingleNode($"{authorPath}/cda:code[@codeSystem='1.2.40.0.34.5.2']/@code", this._ns)?.Value, out var function) ? function : null,
+            Telecom: Telecom.ToTelecom(this._cda.SelectNodes($"{authorPath}/cda:telecom", this._ns)));
     }
 
     private Recipient? ReadRecipient()
@@ -303,24 +303,24 @@ public class NurseTransferNoteCdaProvider : INurseTransferNoteDataProvider
 
         return new Section(
 
-            eventHistory: GetSectionText(sectionObjectiveEventHistory),
-            objectiveAndPlan: GetSectionText(sectionObjectiveFindingAssessment),
-            externalInfluences: GetSectionText(sectionObjectiveExternalInfluences),
-            impairmentsAndBarriers: GetSectionText(sectionObjectiveImpairmentsAndBarriers),
-            socialContext: GetSectionText(sectionObjectiveSocialContext),
-            objectivesForRebound: GetSectionText(sectionObjectivesFoReboundProjection),
-            resourcesGoals: GetSectionText(sectionObjectiveResourcesGoals),
-            careMeasuresRecommendations: GetSectionText(sectionObjectiveCareMeasuresRecommendations),
-            actionItemsMeasurementsStudies: GetSectionText(sectionObjectiveActionItemsMeasurementsStudies),
-            optimizationEvaluationDischarge: GetSectionText(sectionObjectiveOptimizationEvaluationDischarge),
-            organizationalMeasures: GetSectionText(sectionObjectiveOrganizationalMeasures),
-            individualEducation: GetSectionText(sectionObjectiveIndividualEducation),
-            careMeasures: GetSectionText(sectionObjectiveCareMeasuresDetailed),
-            immediateMeasures: GetSectionText(sectionObjectiveImmediateMeasuresOptional),
-            changesAndInitiatedMeasures: GetSectionText(sectionObjectiveMeasuresConceptNextSupervisor),
-            personsTakingOver: GetSectionText(sectionObjectiveDoctorOrPerson),
-            nursingDiagnosis: [.. ReadPflegediagnosen()],
-            notables: ExtractRisiken(GetSectionText("1.2.40.0.34.11.1.2.8"))
+            GetSectionText(sectionObjectiveEventHistory),
+            GetSectionText(sectionObjectiveFindingAssessment),
+            GetSectionText(sectionObjectiveExternalInfluences),
+            GetSectionText(sectionObjectiveImpairmentsAndBarriers),
+            GetSectionText(sectionObjectiveSocialContext),
+            GetSectionText(sectionObjectivesFoReboundProjection),
+            GetSectionText(sectionObjectiveResourcesGoals),
+            GetSectionText(sectionObjectiveCareMeasuresRecommendations),
+            GetSectionText(sectionObjectiveActionItemsMeasurementsStudies),
+            GetSectionText(sectionObjectiveOptimizationEvaluationDischarge),
+            GetSectionText(sectionObjectiveOrganizationalMeasures),
+            GetSectionText(sectionObjectiveIndividualEducation),
+            GetSectionText(sectionObjectiveCareMeasuresDetailed),
+            GetSectionText(sectionObjectiveImmediateMeasuresOptional),
+            GetSectionText(sectionObjectiveMeasuresConceptNextSupervisor),
+            GetSectionText(sectionObjectiveDoctorOrPerson),
+            [.. ReadPflegediagnosen()],
+            ExtractRisiken(GetSectionText("1.2.40.0.34.11.1.2.8"))
             );
     }
 

@@ -238,10 +238,10 @@ namespace Telbezo.Obnotro.Cda.DataProvider
                 // The empty with-expression creates a copy, so the caller's patient record is not
                 // modified by the assignments below.
                 Patient patient2 = patient with { };
-                patient2.AdmissionFrom = result!.vonDatum;
+                patient2 = patient2 with { AdmissionFrom = result!.vonDatum };
                 // An end date in year 2077 or later leaves AdmissionTo null instead of carrying
                 // that date.
-                patient2.AdmissionTo = ((((DateTime)result!.bisDatum).Year < 2077) ? result!.bisDatum : null);
+                patient2 = patient2 with { AdmissionTo = ((((DateTime)result!.bisDatum).Year < 2077) ? result!.bisDatum : null) };
                 patient = patient2;
             }
             return patient;

@@ -48,7 +48,7 @@ namespace Telbezo.Obnotro.Engine
                 if (string.IsNullOrEmpty(documentPath))
                     return FailedResult();
 
-                string patientPath = $"{documentPath}\\{patient.SocialSecurityNumber}";
+                string patientPath = Path.Combine(documentPath, patient.SocialSecurityNumber);
                 if (!Directory.Exists(patientPath))
                 {
                     var pathList = new DirectoryInfo(documentPath)
@@ -180,7 +180,7 @@ namespace Telbezo.Obnotro.Engine
                             FamilyName = item.FamilyName,
                             GivenName = item.GivenName,
                             SocialSecurityNumber = item.SocialSecurityNumber,
-                            Birthdate = item.BirthDate.HasValue ? Timestamp.FromDateTime(item.BirthDate.Value) : (Timestamp)null
+                            Birthdate = item.BirthDate.HasValue ? Timestamp.FromDateTime(DateTime.SpecifyKind(item.BirthDate.Value, DateTimeKind.Utc)) : (Timestamp)null
                         }
                     };
 
@@ -274,6 +274,14 @@ namespace Telbezo.Obnotro.Engine
                 Success = true,
                 Bytes = ByteString.CopyFromUtf8("Mock: Nicht implementiert!")
             });
+        }
+
+        public Task<CQResultContainer> GetMedication(SessionInfo session, PatientInfo patient)
+        {
+            // The demo medication list is one CDA document per patient: <MedicationPath>/<ssn>.xml.
+            string medicationPath = _configuration.GetValue<string>("ObnotroEndpoints:Demo:MedicationPath") ?? string.Empty;
+
+            return GetDocument(session, patient, Path.Combine(medicationPath, $"{patient.SocialSecurityNumber}.xml"), "text/html");
         }
 
         public Task<CQResultContainer> GetOptoutStatus(SessionInfo session, PatientInfo patient)

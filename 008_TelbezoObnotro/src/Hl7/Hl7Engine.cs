@@ -70,7 +70,7 @@ namespace Telbezo.Obnotro.Hl7
                 return (false, "Invalid Message");
             }
 
-            _logger.LogDebug(msg: "sending hl7 msg");
+            _logger.LogDebug(message: "sending hl7 msg");
             IHostConnection? conn;
             try
             {
@@ -80,13 +80,13 @@ namespace Telbezo.Obnotro.Hl7
             }
             catch (Exception ex)
             {
-                _logger.LogError(ex, msg: "creating hl7-connection failed");
+                _logger.LogError(ex, message: "creating hl7-connection failed");
                 return (false, ex.Message);
             }
 
             if (conn == null)
             {
-                _logger.LogError(msg: "got no hl7-connection");
+                _logger.LogError(message: "got no hl7-connection");
                 return (false, "got no hl7-connection");
             }
 
@@ -100,13 +100,13 @@ namespace Telbezo.Obnotro.Hl7
                 // The whole round trip waits for the reply, so the ACK always belongs to this
                 // message.
                 response = (await conn.Send<IMessage>(msg)).Message;
-                _logger.LogDebug(msg: "hl7 msg sended");
+                _logger.LogDebug(message: "hl7 msg sended");
                 var s = pp.Encode(response);
                 _logger.LogDebug(s);
             }
             catch (Exception ex)
             {
-                _logger.LogError(ex, msg: "sending hl7-msg failed");
+                _logger.LogError(ex, message: "sending hl7-msg failed");
                 return (false, ex.Message);
             }
 

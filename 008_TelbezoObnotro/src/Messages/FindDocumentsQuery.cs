@@ -9,7 +9,7 @@ namespace Telbezo.Obnotro.Messages
     // 
     // Ein query um dokumente für einen patienten zu finden.
     [DebuggerDisplay("{ToString(),nq}")]
-    public sealed partial class FindDocumentsQuery : IQuery<DocumentInfoList>
+    public sealed partial class FindDocumentsQuery : IQuery<DocumentInfoList>, ICQMessageWithPatient
     {
         /// <summary>
         /// Null when no patient is set, so callers must handle a missing id.

@@ -9,7 +9,7 @@ namespace Telbezo.Obnotro.Messages
     // 
     // Eine query zum finden eines patienten aus dem österreichischen Patienten Index (PPQ).
     [DebuggerDisplay("{ToString(),nq}")]
-    public sealed partial class FindPatientQuery : IQuery<PatientInfo>
+    public sealed partial class FindPatientQuery : IQuery<PatientInfo>, ICQMessageWithPatient
     {
         /// <summary>
         /// Static readonly rather than const, so assemblies using it pick up a changed text without

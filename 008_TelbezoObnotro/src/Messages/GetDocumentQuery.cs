@@ -9,7 +9,7 @@ namespace Telbezo.Obnotro.Messages
     // 
     // Eine query für das holen des inhalts eines dokuments
     [DebuggerDisplay("{ToString(),nq}")]
-    public sealed partial class GetDocumentQuery : IQuery<byte[]>
+    public sealed partial class GetDocumentQuery : IQuery<byte[]>, ICQMessageWithPatient
     {
         /// <inheritdoc />
         string ICQMessage.PatientId => Patient?.Id;

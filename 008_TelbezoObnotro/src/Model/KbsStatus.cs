@@ -25,6 +25,10 @@ namespace Telbezo.Obnotro.Model {
     /// The patient has opted out, so no care contact applies.
     /// </summary>
     [pbr::OriginalName("kbs_status_optout")] Optout = 4,
+    /// <summary>
+    /// The newest message about the contact failed, so its state is not known.
+    /// </summary>
+    [pbr::OriginalName("kbs_status_unknown")] Unknown = 5,
   }
 
   #endregion

@@ -177,7 +177,7 @@ namespace Telbezo.Obnotro.Services
 
                         // Local and central searches are both forced on here, whatever the caller
                         // asked for.
-                        var result = await obnotroAdaptorFactory().FindPatient(session, p, skipZpi: false, skipLocalSearch: false);
+                        var result = await obnotroAdaptorFactory().FindPatient(session, p, skipZpi: false, skipLocal: false);
 
                         // "Not found" counts as success: a patient who is not yet registered can
                         // still be confirmed with the data entered.

@@ -51,7 +51,7 @@ public class DocumentList : ComponentBase
                 // Any KbsInfo whose Status is not Confirmed leaves the page before the document
                 // list is ever requested, so documents are only queried once a contact
                 // confirmation is confirmed.
-                case { IsT0: true, AsT0.Status: not KbsStatus.Confirmed }:
+                case { IsT0: true, AsT0.Status: not KbsStatus.Created }:
                     // Navigate to KBS page
                     if (NavigationManager != null)
                     {

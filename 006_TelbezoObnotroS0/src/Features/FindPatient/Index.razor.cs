@@ -13,17 +13,6 @@ using Telbezo.Obnotro.S0.Services;
 namespace Telbezo.Obnotro.S0.Features.FindPatient
 {
     /// <summary>
-    /// Whether the patient's master data already has a successful confirmation in the log, and by
-    /// whom.
-    /// </summary>
-    public enum PatientConfirmState
-    {
-        NotConfirmed,
-        ConfirmedFromCurrentUser,
-        ConfirmedByOthers
-    }
-
-    /// <summary>
     /// The page is only reachable for users who satisfy the cookie policy, and it renders
     /// interactively on the server so button clicks reach confirmPatient.
     /// </summary>
@@ -102,7 +91,7 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
 
                 var patientConfirmed = await CqClient.Query<GetLogsQuery, CQLogEntry[]>(q =>
                 {
-                    q.Case = GetLogsQueryCase.ConfirmedPatients;
+                    q.Case = GetLogsQueryCase.PatientConfirmation;
                     q.IncludeFailed = false;
                 });
 

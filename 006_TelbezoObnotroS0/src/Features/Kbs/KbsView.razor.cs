@@ -83,7 +83,7 @@ public class KbsView : ComponentBase
         // Confirmation counts as given when at least one confirm log entry exists.
         var isconfirmed = await CqClient.Query<GetLogsQuery, CQLogEntry[]>(q =>
         {
-            q.Case = GetLogsQueryCase.ConfirmLogs;
+            q.Case = GetLogsQueryCase.PatientConfirmation;
         });
 
         // A failed log query is treated the same as no entries: IsConfirmed becomes false and the
@@ -309,14 +309,8 @@ public class KbsView : ComponentBase
         if(res.IsT0) 
         {
             var logs = res.AsT0;
-            // These event kinds are left out of the operation history, so an empty list can still
-            // mean that such operations did run.
-            var ignoreCases = new[]
-            {
-                CQContainer.EntryOneofCase.LogMdmget,
-                CQContainer.EntryOneofCase.LogPapsubscribe,
-                CQContainer.EntryOneofCase.LogPapoptoutread
-            };
+            // Event kinds to leave out of the operation history; none of the current ones is.
+            var ignoreCases = Array.Empty<CQContainer.EntryOneofCase>();
 
             var filtered = logs
                 .Where(x => x.Event != null)
@@ -405,13 +399,13 @@ public class KbsView : ComponentBase
                                 EventCallback.Factory.Create<MouseEventArgs>(this, createKbs),
                                 b => b.AddContent(31, "Zugriff wieder aktivieren"));
                             break;
-                        case KbsStatus.None:
+                        case KbsStatus.Unspecified:
                             __builder.AddMarkupContent(32, "<p>Der Zugriff auf Obnotro wurde noch nicht aktiviert.</p>");
                             AddButton(__builder, 33, Appearance.Accent,
                                 EventCallback.Factory.Create<MouseEventArgs>(this, createKbs),
                                 b => b.AddContent(37, "Zugriff jetzt aktivieren"));
                             break;
-                        case KbsStatus.OptOut:
+                        case KbsStatus.Optout:
                             __builder.AddMarkupContent(38, "<p style=\"place-self:center;\">Der Zugriff wurde geperrt.</p>");
                             break;
                         // An unknown status is shown by its enum name.
@@ -473,10 +467,10 @@ public class KbsView : ComponentBase
                     case KbsStatus.Canceled:
                         __builder.AddMarkupContent(67, "<label>Gecanceled</label>");
                         break;
-                    case KbsStatus.OptOut:
+                    case KbsStatus.Optout:
                         __builder.AddMarkupContent(68, "<label>Opt Out</label>");
                         break;
-                    case KbsStatus.None:
+                    case KbsStatus.Unspecified:
                         __builder.AddMarkupContent(69, "<label>Nicht festgelegt</label>");
                         break;
                 }

@@ -17,7 +17,7 @@ namespace Obnotro.Ihe.Svc.Gins.Requests
             {
                 { nameof(cardToken), SecurityElement.Escape(cardToken) },
                 { "herstellerId", SecurityElement.Escape(hersteller.HerstellerId) },
-                { "productId", SecurityElement.Escape(hersteller.ProductId) }
+                { "productId", SecurityElement.Escape(hersteller.ProductId.ToString()) }
             };
         }
 

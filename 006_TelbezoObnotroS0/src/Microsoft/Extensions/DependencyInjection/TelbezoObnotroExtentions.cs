@@ -13,7 +13,6 @@ using Telbezo.Obnotro.S0.Services;
 using Telbezo.Obnotro.Services;
 using Telbezo.Obnotro.Xslt;
 
-using Utils.Web;
 
 namespace Microsoft.Extensions.DependencyInjection;
 /// <summary>

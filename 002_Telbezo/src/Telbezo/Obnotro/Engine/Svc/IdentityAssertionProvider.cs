@@ -29,9 +29,9 @@ class IdentityAssertionProvider : IIdentityAssertionProvider
 
         var gOrError = await client.GetCardType(goOrError);
         if (gOrError.IsError) return gOrError.Error!;
-        // Any card type other than sst3 is rejected before a token is requested; the message asks
+        // Any card type other than oCard is rejected before a token is requested; the message asks
         // for the oCard to be inserted.
-        if (gOrError.Value != global::Obnotro.Ihe.Svc.Gino.Model.CardType.sst3) return new ErrorResponse(){Text = "Bitte oCard stecken!"};
+        if (gOrError.Value != global::Obnotro.Ihe.Svc.Gino.Model.CardType.oCard) return new ErrorResponse(){Text = "Bitte oCard stecken!"};
 
         var tOrError = await client.GetOCardToken(goOrError);
         if (tOrError.IsError) return tOrError.Error!;

@@ -1,0 +1,24 @@
+using Telbezo.Obnotro.Model;
+
+namespace Telbezo.Obnotro.Messages;
+
+/// <summary>
+/// Command for ending the patient's opt-out of writing. The result carries only a success flag.
+/// </summary>
+public sealed partial class WriteOptOutEndCommand : ICommand, ICQMessageWithPatient
+{
+    string ICQMessage.PatientId => Patient?.Id;
+
+    public CQContainer CreateContainer() => new() { WriteOptOutEnd = this };
+
+    /// <summary>
+    /// A missing container counts as failure.
+    /// </summary>
+    public bool GetResult(CQResultContainer resultContainer) => resultContainer?.Success ?? false;
+
+    object ICQMessage.GetResult(CQResultContainer resultContainer) => GetResult(resultContainer);
+
+    public CQResultContainer ClearSensibleData(CQResultContainer result) => result?.ClearSensibleData();
+
+    public ICQMessage ClearSensibleData() => this.CloneWithoutPatient();
+}
