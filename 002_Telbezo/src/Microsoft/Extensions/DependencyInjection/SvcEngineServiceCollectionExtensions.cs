@@ -2,6 +2,7 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.DependencyInjection;
 using Telbezo.Obnotro.Engine;
+using Telbezo.Obnotro.Engine.Ihe;
 using Telbezo.Obnotro.Engine.Svc;
 using Telbezo.Obnotro.Services;
 
@@ -59,11 +60,31 @@ public static class SvcEngineServiceCollectionExtensions
         services.AddTransient<Func<IdentityAssertionProvider>>(sp => () =>
             sp.GetRequiredService<IdentityAssertionProvider>()
         );
+
+        services.AddSingleton<IEImpfAssertionProvider, CachedEImpfAssertionProvider<EImpfAssertionProvider>>();
+        services.AddTransient<EImpfAssertionProvider>();
+        services.AddTransient<Func<EImpfAssertionProvider>>(sp => () =>
+            sp.GetRequiredService<EImpfAssertionProvider>()
+        );
+
+        services.AddSingleton<IZpiPdqPersonProvider, CachedZpiPdqPersonProvider<ZpiPdqPersonProvider>>();
+        services.AddTransient<ZpiPdqPersonProvider>();
+        services.AddTransient<Func<ZpiPdqPersonProvider>>(sp => () =>
+            sp.GetRequiredService<ZpiPdqPersonProvider>()
+        );
+
+        services.AddSingleton<ILocalPdqPersonProvider, CachedLocalPdqPersonProvider<LocalPdqPersonProvider>>();
+        services.AddTransient<LocalPdqPersonProvider>();
+        services.AddTransient<Func<LocalPdqPersonProvider>>(sp => () =>
+            sp.GetRequiredService<LocalPdqPersonProvider>()
+        );
         services.AddTransient<DocumentMetadataCache>();
         services.AddTransient<IConfigurationStatus, ConfigurationStatus>();
         // Both assertion providers create clients by the name "ihe", so this registration name
         // must stay in step with them.
-        services.AddHttpClient("ihe");
+        // Gins:Environment Unspecified gives relative URLs ("/auth/1", "/obnotro-proxy/1/..."); they
+        // resolve against this optional base address.
+        services.AddHttpClient("ihe", c => c.BaseAddress = configuration.GetValue<Uri>("ObnotroEndpoints:Svc:BaseAddress"));
         return services;
     }
 }

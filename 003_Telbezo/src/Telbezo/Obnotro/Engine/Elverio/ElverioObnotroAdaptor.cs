@@ -230,9 +230,9 @@ namespace Telbezo.Obnotro.Engine.Elverio
         /// Only the social security number is copied, so the patient lookup matches on that number
         /// alone and ignores all other demographics.
         /// </summary>
-        private static Elverio.Service.PatientInfo CreateFindPatientInfo(Elverio.Service.PatientInfo refPatient)
+        private static global::Telbezo.Obnotro.Elverio.Service.PatientInfo CreateFindPatientInfo(global::Telbezo.Obnotro.Elverio.Service.PatientInfo refPatient)
         {
-            return new Elverio.Service.PatientInfo() { socialSecurityNumber = refPatient.socialSecurityNumber };
+            return new global::Telbezo.Obnotro.Elverio.Service.PatientInfo() { socialSecurityNumber = refPatient.socialSecurityNumber };
         }
 
         public async Task<CQResultContainer> KbsCreate(SessionInfo session, PatientInfo patient)

@@ -92,7 +92,7 @@ namespace Telbezo.Obnotro.Engine.A1
                     };
                 }
 
-                handler.ClientCertificates.Add(cert);
+                if (cert is not null) handler.ClientCertificates.Add(cert);
 
                 // A fresh handler per probe, so the validation callback never leaks into the
                 // shared "ihe" client; the 10 second limit keeps the page responsive.
