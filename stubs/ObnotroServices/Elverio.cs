@@ -27,7 +27,6 @@ public static class ElverioService
     private static readonly XNamespace Wsdl = "http://schemas.xmlsoap.org/wsdl/";
     private static readonly XNamespace Cda = "urn:hl7-org:v3";
 
-    private const string SsnAuthority = "1.2.40.0.10.1.4.3.1";
     private const string Loinc = "2.16.840.1.113883.6.1";
     private const string MedicationClassCode = "52471-0";
     private const string Approved = "urn:oasis:names:tc:ebxml-regrep:StatusType:Approved";
@@ -38,7 +37,7 @@ public static class ElverioService
     {
         app.MapPost(ConsumerPath, Handle);
         // The engine's status page only checks that "?wsdl" answers (any HTTP status counts).
-        app.MapGet(ConsumerPath, Describe);
+        app.MapGet(ConsumerPath, WsdlDocument);
         return app;
     }
 
@@ -281,17 +280,17 @@ public static class ElverioService
     /// </summary>
     private static List<DocumentEntry> Documents(SampleData data, SampleData.Person person)
     {
-        var list = data.Documents(person.Ssn).Select(d => Describe(person, d.UniqueId, d.Path, false)).ToList();
+        var list = data.Documents(person.Ssn).Select(d => ReadMetadata(person, d.UniqueId, d.Path, false)).ToList();
         var medications = Path.Combine(data.MedicationFolder, person.Ssn + ".xml");
         if (File.Exists(medications))
         {
-            var entry = Describe(person, null, medications, true);
+            var entry = ReadMetadata(person, null, medications, true);
             if (list.All(d => d.UniqueId != entry.UniqueId)) list.Add(entry);
         }
         return list;
     }
 
-    private static DocumentEntry Describe(SampleData.Person person, string uniqueId, string path, bool isMedicationList)
+    private static DocumentEntry ReadMetadata(SampleData.Person person, string uniqueId, string path, bool isMedicationList)
     {
         var bytes = File.ReadAllBytes(path);
         XElement root = null;
@@ -488,7 +487,7 @@ public static class ElverioService
     }
 
     /// <summary>GET (e.g. "?wsdl"): a short WSDL naming the operations this stand-in answers.</summary>
-    private static Task Describe(HttpContext context)
+    private static Task WsdlDocument(HttpContext context)
     {
         var location = $"{context.Request.Scheme}://{context.Request.Host}{context.Request.PathBase}{ConsumerPath}";
         return WriteXml(context, StatusCodes.Status200OK, new XDocument(

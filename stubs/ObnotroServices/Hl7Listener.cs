@@ -185,17 +185,18 @@ public sealed class Hl7Listener : IDisposable
     }
 
     /// <summary>
-    /// The resident the message's PID-3 names: an SS identifier (or one assigned by the social
-    /// security authority) by social security number, a PI identifier by resident number. All
-    /// identifiers given must name the same resident.
+    /// The resident the message's PID-3 names. The social security number (an SS identifier, or
+    /// one assigned by the social security authority) decides when given and must be known; a
+    /// resident number (PI) must then name the same resident if it names one at all (a number
+    /// of another domain is ignored). Without a social security number the resident number decides.
     /// </summary>
     private (SampleData.Person person, string error) FindPatient(Er7Message message)
     {
         var pid = message.Segment("PID");
         if (pid == null) return (null, "PID-Segment fehlt.");
 
-        var found = new List<SampleData.Person>();
-        var unknown = new List<string>();
+        var ssns = new List<string>();
+        var localIds = new List<string>();
         foreach (var id in pid.Repetitions(3))
         {
             var value = id.Component(1);
@@ -203,21 +204,27 @@ public sealed class Hl7Listener : IDisposable
             var typeCode = id.Component(5);
             var authority = id.Component(4).Split(message.SubcomponentSeparator);
             var universalId = authority.Length > 1 ? authority[1] : null;
-
-            SampleData.Person person = typeCode == "SS" || universalId == SsnAuthority
-                ? _data.FindBySsn(value)
-                : typeCode is "PI" or "" ? _data.FindByLocalId(value) : null;
-            if (person != null) found.Add(person);
-            else unknown.Add($"{value} ({(string.IsNullOrEmpty(typeCode) ? "?" : typeCode)})");
+            if (typeCode == "SS" || universalId == SsnAuthority) ssns.Add(value);
+            else if (typeCode is "PI" or "") localIds.Add(value);
         }
+        if (ssns.Count == 0 && localIds.Count == 0) return (null, "PID-3 enthält keine Patienten-ID (SS oder PI).");
 
-        if (found.Count == 0)
-            return (null, unknown.Count == 0 ? "PID-3 enthält keine Patienten-ID." : "Patient unbekannt: " + string.Join(", ", unknown));
-        if (found.Distinct().Count() > 1)
+        SampleData.Person person;
+        if (ssns.Count > 0)
+        {
+            var bySsn = ssns.Select(_data.FindBySsn).Distinct().ToList();
+            if (bySsn.Contains(null)) return (null, "Patient unbekannt: SVNR " + string.Join(", ", ssns.Where(s => _data.FindBySsn(s) == null)));
+            if (bySsn.Count > 1) return (null, "Die Sozialversicherungsnummern in PID-3 gehören zu verschiedenen Patienten.");
+            person = bySsn[0];
+        }
+        else
+        {
+            person = localIds.Select(_data.FindByLocalId).FirstOrDefault(p => p != null);
+            if (person == null) return (null, "Patient unbekannt: " + string.Join(", ", localIds));
+        }
+        if (localIds.Select(_data.FindByLocalId).Any(p => p != null && p != person))
             return (null, "Die Patienten-IDs in PID-3 gehören zu verschiedenen Patienten.");
-        if (unknown.Count > 0)
-            return (null, "Patient unbekannt: " + string.Join(", ", unknown));
-        return (found[0], null);
+        return (person, null);
     }
 
     /// <summary>
