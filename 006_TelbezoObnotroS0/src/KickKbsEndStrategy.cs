@@ -56,6 +56,7 @@ public class KickKbsEndStrategy
         });
         ObnotroServices.AddSingleton(typeof(ILogger<>), typeof(Logger<>));
         ObnotroServices.ConfigureObnotroServices(configuration, null);
+        ObnotroServices.AddTransient<KbsTerminator>();
 
         var serviceProvider = ObnotroServices.BuildServiceProvider();
         return serviceProvider;

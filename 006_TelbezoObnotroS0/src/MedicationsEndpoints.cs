@@ -114,6 +114,6 @@ public static class MedicationsEndpoints
 
         var response = await cqService.Execute(req);
 
-        return Results.BadRequest();
+        return response.Success ? Results.Ok() : Results.BadRequest();
     }
 }

@@ -6,7 +6,6 @@
   <xsl:template match="/">
     <html>
       <head>
-        <meta charset="UTF-8"/>
         <title><xsl:value-of select="n1:ClinicalDocument/n1:title"/></title>
         <style>
           body { font-family: sans-serif; margin: 1em; }

@@ -1,3 +1,4 @@
+using System.Text;
 using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Xsl;
@@ -20,9 +21,10 @@ namespace Telbezo.Obnotro.Xslt
 
         public string Transform(XPathDocument document)
         {
-            using var writer = new StringWriter();
-            cda.Transform(document, null, writer);
-            return writer.ToString();
+            // Written as UTF-8 bytes, so the page's charset says UTF-8 as the callers encode it.
+            using var stream = new MemoryStream();
+            cda.Transform(document, null, stream);
+            return new UTF8Encoding(false).GetString(stream.ToArray()).TrimStart('\uFEFF');
         }
     }
 }

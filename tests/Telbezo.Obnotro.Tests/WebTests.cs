@@ -1,0 +1,69 @@
+using System.Net;
+using Microsoft.AspNetCore.Mvc.Testing;
+
+namespace Telbezo.Obnotro.Tests;
+
+[Collection("app")]
+public class WebTests(AppFixture app)
+{
+    private HttpClient Client() => app.Factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+
+    [Theory]
+    [InlineData(1, "/obnotro/kbs")]
+    [InlineData(2, "/obnotro/findpatient")]
+    [InlineData(4, "/obnotro/documentsview")]
+    [InlineData(5, "/obnotro/nursetransfernote")]
+    public async Task LoginRedirectsByUseCaseWithTheCookieSet(int useCase, string page)
+    {
+        var response = await Client().GetAsync($"/obnotro/login?token={AppFixture.Token(1, 101, useCase)}&DocumentUniqueId=7");
+
+        Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+        Assert.Equal(page, response.Headers.Location.AbsolutePath);
+        Assert.Contains(response.Headers.GetValues("Set-Cookie"), x => x.StartsWith(".AspNetCore.Cookies="));
+        if (useCase == 5)
+            Assert.Equal("?DocumentUniqueId=7", response.Headers.Location.Query);
+    }
+
+    [Theory]
+    [InlineData("99999999-1111-1111-0101-000000000001")] // unknown
+    [InlineData("no-token")]
+    [InlineData("33333333-3333-3333-0101-000000000002@9.9.9")] // tenant OID that is not configured
+    public async Task BadTokensEndOnTheLoginErrorPage(string token)
+    {
+        var response = await Client().GetAsync($"/obnotro/login?token={token}");
+
+        Assert.Equal("/obnotro/loginerror", response.Headers.Location.AbsolutePath);
+        var page = await Client().GetStringAsync("/obnotro/loginerror");
+        Assert.Contains("Die Anmeldung war nicht möglich!", page);
+    }
+
+    [Fact]
+    public async Task TokenWithTenantOidOrDatabaseSignsIn()
+    {
+        var withOid = await Client().GetAsync($"/obnotro/login?token={AppFixture.Token(2, 102, 2)}@1.2.40.0.34.3.9.999");
+        var withDatabase = await Client().GetAsync($"/obnotro/login?token={AppFixture.Token(2, 102, 2)}@td45");
+
+        Assert.Equal("/obnotro/findpatient", withOid.Headers.Location.AbsolutePath);
+        Assert.Equal("/obnotro/findpatient", withDatabase.Headers.Location.AbsolutePath);
+    }
+
+    [Fact]
+    public async Task StatusShowsTheEngine()
+    {
+        var client = Client();
+        client.DefaultRequestHeaders.UserAgent.Clear();
+
+        var page = await client.GetStringAsync("/obnotro/status?static");
+
+        Assert.Contains("Assembly: Telbezo.Obnotro", page);
+        Assert.Contains("Mock", page);
+    }
+
+    [Fact]
+    public async Task PagesNeedTheLogin()
+    {
+        var documents = await Client().GetAsync("/obnotro/documents/x");
+
+        Assert.Equal(HttpStatusCode.Unauthorized, documents.StatusCode);
+    }
+}
