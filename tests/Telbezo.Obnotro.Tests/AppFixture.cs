@@ -54,9 +54,11 @@ public sealed class AppFixture : IAsyncLifetime
     /// Logs in with the token as LoginMiddleware does and returns the CQClient of that user's
     /// session, as a page gets it.
     /// </summary>
-    public async Task<IServiceProvider> Login(string token)
+    public Task<IServiceProvider> Login(string token) => Login(Factory, token);
+
+    public static async Task<IServiceProvider> Login(WebApplicationFactory<App> factory, string token)
     {
-        var scope = Factory.Services.CreateAsyncScope();
+        var scope = factory.Services.CreateAsyncScope();
         var claims = await scope.ServiceProvider.GetRequiredService<ITokenHandler>().Get(token);
         Assert.NotEmpty(claims);
         var state = Task.FromResult(new AuthenticationState(new ClaimsPrincipal(new ClaimsIdentity(claims, "auth"))));
