@@ -57,6 +57,7 @@ public class KickKbsEndStrategy
         ObnotroServices.AddSingleton(typeof(ILogger<>), typeof(Logger<>));
         ObnotroServices.ConfigureObnotroServices(configuration, null);
         ObnotroServices.AddTransient<KbsTerminator>();
+        ObnotroServices.AddHttpClient().AddTransient<IFeatureLogger, FeatureLogger>();
 
         var serviceProvider = ObnotroServices.BuildServiceProvider();
         return serviceProvider;

@@ -2,6 +2,7 @@ using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Text.Json;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Telbezo.Obnotro.Messages;
 using Telbezo.Obnotro.Model;
@@ -68,7 +69,9 @@ public class ApiTests(AppFixture app)
             Assert.True((await client.Execute<KbsCreateCommand>()).AsT0);
         }
 
-        await new KickKbsEndStrategy().Kick(app.Configuration);
+        // Through the elverio engine (HL7 A03 to the stand-in).
+        var elverio = new ConfigurationBuilder().AddConfiguration(app.Configuration).AddInMemoryCollection(new Dictionary<string, string> { ["ObnotroEndpoints:Active"] = "elverio" }).Build();
+        await new KickKbsEndStrategy().Kick(elverio);
 
         Assert.Equal(KbsStatus.Created, (await inHouse.Query<GetKbsInfoQuery, KbsInfo>()).AsT0.Status);
         Assert.Equal(KbsStatus.Ended, (await leftHouse.Query<GetKbsInfoQuery, KbsInfo>()).AsT0.Status);
