@@ -86,6 +86,8 @@ sealed class TokenWriter
     public const byte DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttn = 0x20;
     public static readonly byte[] Collation = [0x09, 0x04, 0xD0, 0x00, 0x34]; // Latin1 general, case-insensitive
     readonly MemoryStream ms = new();
+    public int PacketData = 4088; // payload bytes per packet of the reply
+    public long Position => ms.Length;
     public byte[] ToArray() => ms.ToArray();
     public void Byte(int b) => ms.WriteByte((byte)b);
     public void Raw(ReadOnlySpan<byte> b) => ms.Write(b);
@@ -281,7 +283,14 @@ sealed record SqlType(byte Tds, int Len = 0, byte Prec = 0, byte Scale = 0)
             if (isNull) { w.Long(-1); return; }
             var b = IsChar ? Encoding.Unicode.GetBytes(Values.ToText(v)) : Values.ToBytes(v);
             w.Long(b.Length);
-            if (b.Length > 0) { w.Int(b.Length); w.Raw(b); }
+            // Each chunk ends at a packet end (as SQL Server does): SqlClient fails at random on
+            // nvarchar(max) data that runs on across a packet boundary within one chunk.
+            for (int off = 0, n; off < b.Length; off += n)
+            {
+                long start = w.Position + 4;
+                n = (int)Math.Min(b.Length - off, w.PacketData - start % w.PacketData);
+                w.Int(n); w.Raw(b.AsSpan(off, n));
+            }
             w.Int(0);
             return;
         }
