@@ -1,4 +1,5 @@
 using System.Net;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 
 namespace Telbezo.Obnotro.Tests;
@@ -45,6 +46,17 @@ public class WebTests(AppFixture app)
 
         Assert.Equal("/obnotro/findpatient", withOid.Headers.Location.AbsolutePath);
         Assert.Equal("/obnotro/findpatient", withDatabase.Headers.Location.AbsolutePath);
+    }
+
+    [Fact]
+    public async Task DemoProviderLoginsSignInTheSameWay()
+    {
+        using var demo = app.Factory.WithWebHostBuilder(b => b.UseSetting("DemoProvider:Active", "true"));
+        var client = demo.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+
+        var response = await client.GetAsync("/obnotro/login?token=dddddddd-0000-0000-0101-000000000001@td45");
+
+        Assert.Equal("/obnotro/kbs", response.Headers.Location.AbsolutePath);
     }
 
     [Fact]
