@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the stand-ins (SQL Server on 127.0.0.1:14330, the outside services on 127.0.0.1:5080 with
-# HL7 on 2575), creates the message store and runs the web app on http://127.0.0.1:5000/obnotro/.
+# HL7 on 2575), creates the message store and runs the web app on https://127.0.0.1:5000/obnotro/.
 # Arguments go to the web app, e.g. ./start.sh --ObnotroEndpoints:Active=a1
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -14,6 +14,8 @@ pids="$pids $!"
 trap 'kill $pids 2>/dev/null' EXIT
 bash stubs/wait-for-port.sh 14330 5080 2575
 
+# The app serves https (its pages link over https); the development certificate stands in.
+dotnet dev-certs https > /dev/null 2>&1 || true
 dotnet run --project 006_TelbezoObnotroS0 --no-build -- migrate
-echo "Program: http://127.0.0.1:5000/obnotro/  (see README.md for login URLs)"
+echo "Program: https://127.0.0.1:5000/obnotro/  (see README.md for login URLs)"
 dotnet run --project 006_TelbezoObnotroS0 --no-build -- "$@"

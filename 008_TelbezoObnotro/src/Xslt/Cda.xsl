@@ -70,7 +70,8 @@
   </xsl:template>
 
   <xsl:template match="n1:name">
-    <xsl:for-each select="n1:prefix | n1:given | n1:family | n1:suffix">
+    <!-- A birth name (qualifier BR) is not part of the name shown. -->
+    <xsl:for-each select="n1:prefix | n1:given | n1:family[not(@qualifier = 'BR')] | n1:suffix">
       <xsl:if test="position() &gt; 1"><xsl:text> </xsl:text></xsl:if>
       <xsl:value-of select="."/>
     </xsl:for-each>
