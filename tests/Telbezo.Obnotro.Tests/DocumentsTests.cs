@@ -28,7 +28,7 @@ public class DocumentsTests(AppFixture app)
 
         var second = (await app.Login(AppFixture.Token(2, 101, 4))).GetRequiredService<CQClient>();
         var documents = (await second.Query<FindDocumentsQuery, DocumentInfoList>()).AsT0.Entries;
-        Assert.Equal(["Entlassungsbrief", "Laborbefund"], documents.Select(x => x.Title).Order());
+        Assert.Equal(["Entlassungsbrief", "Immunisierungsstatus", "Laborbefund"], documents.Select(x => x.Title).Order());
 
         var letter = documents.Single(x => x.Title == "Entlassungsbrief");
         var html = await second.Query<GetDocumentQuery, byte[]>(q => { q.UniqueId = letter.UniqueId; q.MimeType = "text/html"; });

@@ -40,6 +40,12 @@ public class EngineTests(AppFixture app)
         Assert.True(html.Success, html.ErrorText);
         Assert.Contains("<h1>Entlassungsbrief</h1>", html.Bytes.ToStringUtf8());
 
+        // The vaccination status: a pseudo document of the IHE engines, a plain one for elverio.
+        var vaccination = documents.Documents.Entries.Single(x => x.Title == "Immunisierungsstatus");
+        var vaccinationHtml = await adaptor.GetDocument(session, patient, vaccination.UniqueId, "text/html");
+        Assert.True(vaccinationHtml.Success, vaccinationHtml.ErrorText);
+        Assert.Contains("Pneumokokken", vaccinationHtml.Bytes.ToStringUtf8());
+
         var medication = await adaptor.GetMedication(session, patient);
         Assert.True(medication.Success, medication.ErrorText);
         Assert.Contains("Medikationsliste", medication.Bytes.ToStringUtf8());
