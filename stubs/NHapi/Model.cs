@@ -273,7 +273,6 @@ namespace NHapi.Model.V25.Datatype
     public class DTM : AbstractPrimitive { public DateTime? GetAsDate() => ParseDateTime(); }
     public class TS : AbstractComposite { public DTM Time => C<DTM>(1); }
     public class CE : AbstractComposite { public ST Identifier => C<ST>(1); public ST Text => C<ST>(2); }
-    public class CWE : AbstractComposite { public ST Identifier => C<ST>(1); public ST Text => C<ST>(2); }
     public class ELD : AbstractComposite { public CE CodeIdentifyingError => C<CE>(4); }
     public class HD : AbstractComposite { public ST UniversalID => C<ST>(2); }
     public class CX : AbstractComposite { public ST IDNumber => C<ST>(1); public HD AssigningAuthority => C<HD>(4); }
@@ -290,8 +289,7 @@ namespace NHapi.Model.V25.Segment
     }
     public class ERR : AbstractSegment
     {
-        public ELD[] GetErrorCodeAndLocation() => FAll<ELD>(1);                   // ERR-1 (kept for 2.4 senders), repeating
-        public CWE HL7ErrorCode => F<CWE>(3);                                     // ERR-3 (not read by 008)
+        public ELD[] GetErrorCodeAndLocation() => FAll<ELD>(1);                   // ERR-1, repeating
     }
     public class PID : AbstractSegment
     {
