@@ -57,7 +57,8 @@ public class KickKbsEndStrategy
         ObnotroServices.AddSingleton(typeof(ILogger<>), typeof(Logger<>));
         ObnotroServices.ConfigureObnotroServices(configuration, null);
         ObnotroServices.AddTransient<KbsTerminator>();
-        ObnotroServices.AddHttpClient().AddTransient<IFeatureLogger, FeatureLogger>();
+        ObnotroServices.AddTransient<IFeatureLogger, FeatureLogger>();
+        ObnotroServices.AddHttpClient();
 
         var serviceProvider = ObnotroServices.BuildServiceProvider();
         return serviceProvider;

@@ -18,15 +18,12 @@ namespace NHapi.Base.Model
         // Trigger events that share another event's message structure (HL7 2.5 event table).
         private static readonly Dictionary<string, string> SharedStructures = new()
         {
-            ["ADT_A04"] = "ADT_A01", ["ADT_A08"] = "ADT_A01", ["ADT_A13"] = "ADT_A01",
-            ["ADT_A10"] = "ADT_A09", ["ADT_A11"] = "ADT_A09",
+            ["ADT_A11"] = "ADT_A09",
             ["QBP_Q22"] = "QBP_Q21", ["QBP_Q23"] = "QBP_Q21",
         };
 
         private static readonly Dictionary<(string, string), Func<AbstractMessage>> Messages = new()
         {
-            [("V21", "ACK")] = () => new NHapi.Model.V21.Message.ACK(),
-            [("V22", "ACK")] = () => new NHapi.Model.V22.Message.ACK(),
             [("V23", "ACK")] = () => new NHapi.Model.V23.Message.ACK(),
             [("V231", "ACK")] = () => new NHapi.Model.V231.Message.ACK(),
             [("V24", "ACK")] = () => new NHapi.Model.V24.Message.ACK(),
@@ -37,11 +34,6 @@ namespace NHapi.Base.Model
             [("V25", "ADT_A09")] = () => new NHapi.Model.V25.Message.ADT_A09(),
             [("V25", "QBP_Q21")] = () => new NHapi.Model.V25.Message.QBP_Q21(),
             [("V251", "ACK")] = () => new NHapi.Model.V251.Message.ACK(),
-            [("V26", "ACK")] = () => new NHapi.Model.V26.Message.ACK(),
-            [("V27", "ACK")] = () => new NHapi.Model.V27.Message.ACK(),
-            [("V271", "ACK")] = () => new NHapi.Model.V271.Message.ACK(),
-            [("V28", "ACK")] = () => new NHapi.Model.V28.Message.ACK(),
-            [("V281", "ACK")] = () => new NHapi.Model.V281.Message.ACK(),
         };
 
         private static readonly Dictionary<(string, string), Func<AbstractSegment>> Segments = new()
@@ -112,10 +104,6 @@ namespace NHapi.Model.V21.Segment
         public DT DATEOFBIRTH => F<DT>(7);                                        // PID-7
     }
 }
-namespace NHapi.Model.V21.Message
-{
-    public class ACK : AbstractMessage { }
-}
 
 // ---------------------------------------------------------------- 2.2
 namespace NHapi.Model.V22.Datatype
@@ -130,10 +118,6 @@ namespace NHapi.Model.V22.Segment
     {
         public TS DateOfBirth => F<TS>(7);                                        // PID-7
     }
-}
-namespace NHapi.Model.V22.Message
-{
-    public class ACK : AbstractMessage { }
 }
 
 // ---------------------------------------------------------------- 2.3
@@ -310,7 +294,7 @@ namespace NHapi.Model.V25.Message
     public class ADT_A01 : AbstractMessage { }
     public class ADT_A02 : AbstractMessage { }
     public class ADT_A03 : AbstractMessage { }
-    /// <summary>Also the structure of A10 and A11.</summary>
+    /// <summary>Also the structure of A11.</summary>
     public class ADT_A09 : AbstractMessage { }
     /// <summary>Structure of QBP^Q21/Q22/Q23.</summary>
     public class QBP_Q21 : AbstractMessage { }
@@ -353,7 +337,6 @@ namespace NHapi.Model.V26.Segment
         public DTM DateTimeOfBirth => F<DTM>(7);                                  // PID-7
     }
 }
-namespace NHapi.Model.V26.Message { public class ACK : AbstractMessage { } }
 
 namespace NHapi.Model.V27.Segment
 {
@@ -365,7 +348,6 @@ namespace NHapi.Model.V27.Segment
         public DTM DateTimeOfBirth => F<DTM>(7);                                  // PID-7
     }
 }
-namespace NHapi.Model.V27.Message { public class ACK : AbstractMessage { } }
 
 namespace NHapi.Model.V271.Segment
 {
@@ -377,7 +359,6 @@ namespace NHapi.Model.V271.Segment
         public DTM DateTimeOfBirth => F<DTM>(7);                                  // PID-7
     }
 }
-namespace NHapi.Model.V271.Message { public class ACK : AbstractMessage { } }
 
 namespace NHapi.Model.V28.Segment
 {
@@ -389,7 +370,6 @@ namespace NHapi.Model.V28.Segment
         public DTM DateTimeOfBirth => F<DTM>(7);                                  // PID-7
     }
 }
-namespace NHapi.Model.V28.Message { public class ACK : AbstractMessage { } }
 
 namespace NHapi.Model.V281.Segment
 {
@@ -401,4 +381,3 @@ namespace NHapi.Model.V281.Segment
         public DTM DateTimeOfBirth => F<DTM>(7);                                  // PID-7
     }
 }
-namespace NHapi.Model.V281.Message { public class ACK : AbstractMessage { } }

@@ -13,7 +13,6 @@ namespace NHapi.Base
     public class HL7Exception : Exception
     {
         public HL7Exception(string message) : base(message) { }
-        public HL7Exception(string message, Exception inner) : base(message, inner) { }
     }
 }
 
@@ -22,8 +21,6 @@ namespace NHapi.Base.Model
     /// <summary>A segment or a group.</summary>
     public interface IStructure
     {
-        string GetStructureName();
-        IMessage Message { get; }
     }
 
     /// <summary>A structure holding other structures, by name.</summary>
@@ -126,10 +123,6 @@ namespace NHapi.Base.Model
         internal AbstractMessage Owner;
         internal readonly List<List<List<List<string>>>> Fields = new();
 
-        public string GetStructureName() => Name;
-
-        public IMessage Message => Owner;
-
         internal Delimiters Delimiters => Owner?.Delimiters ?? Delimiters.Default;
 
         internal int Repetitions(int field) => field >= 1 && field <= Fields.Count ? Fields[field - 1].Count : 0;
@@ -173,15 +166,10 @@ namespace NHapi.Base.Model
         internal readonly List<AbstractSegment> Segments = new();
         internal Delimiters Delimiters = Delimiters.Default;
         internal string VersionId;
-        internal string StructureName;
 
         public string[] Names => Segments.Select(s => s.Name).Distinct().ToArray();
 
         public string Version => VersionId;
-
-        public IMessage Message => this;
-
-        public string GetStructureName() => StructureName ?? GetType().Name;
 
         public IStructure GetStructure(string name) => Segments.FirstOrDefault(s => s.Name == name);
 
@@ -298,7 +286,6 @@ namespace NHapi.Base.Parser
             var result = ModelRegistry.CreateMessage(ns, structure);
             result.Delimiters = delimiters;
             result.VersionId = version;
-            result.StructureName = structure;
 
             foreach (var line in lines)
             {

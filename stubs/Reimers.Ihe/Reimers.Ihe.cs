@@ -22,18 +22,15 @@ namespace Reimers.Ihe.Abstractions
             where TMessage : IMessage;
     }
 
-    /// <summary>A received message and where it came from.</summary>
+    /// <summary>A received message.</summary>
     public sealed class Hl7Message
     {
-        public Hl7Message(IMessage message, string source)
+        public Hl7Message(IMessage message)
         {
             Message = message;
-            Source = source;
         }
 
         public IMessage Message { get; }
-
-        public string Source { get; }
     }
 
     /// <summary>Optional log of the ER7 text sent and received (Hl7Engine passes null).</summary>
@@ -174,7 +171,7 @@ namespace Reimers.Ihe.Communication
                         throw new InvalidOperationException(
                             $"The answer from {_source} acknowledges '{acknowledged}', not the sent message '{controlId}'.");
                 }
-                return new Hl7Message(answer, _source);
+                return new Hl7Message(answer);
             }
             finally
             {

@@ -1,7 +1,7 @@
 -- Seed of the care-home database td45 for the SQL Server stand-in (SQLite dialect).
 -- Loaded once, when the td45 database file does not exist yet (delete data/td45.db to reload).
 -- Holds only the tables and columns that the program's SQL reads. Dates are text 'yyyy-MM-dd HH:mm:ss';
--- an open-ended stay ends 2099-12-31. Sample data: /tmp/sample.md of the project (nurses 1-3, residents 101-103).
+-- an open-ended stay ends 2099-12-31. Sample data: nurses 1-3 (login tokens for nurses 1 and 2), residents 101-103.
 
 CREATE TABLE tblPfleger (PflegerID int PRIMARY KEY, PflegerGUID uniqueidentifier COLLATE NOCASE NOT NULL, Nachname nvarchar(100), Vorname nvarchar(100));
 INSERT INTO tblPfleger VALUES

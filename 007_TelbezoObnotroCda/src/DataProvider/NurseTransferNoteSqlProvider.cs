@@ -235,10 +235,7 @@ namespace Telbezo.Obnotro.Cda.DataProvider
             }, null, null, null);
             if (result != null)
             {
-                // The empty with-expression creates a copy, so the caller's patient record is not
-                // modified by the assignments below.
-                Patient patient2 = patient with { };
-                patient2 = patient2 with { AdmissionFrom = result!.vonDatum };
+                Patient patient2 = patient with { AdmissionFrom = result!.vonDatum };
                 // An end date in year 2077 or later leaves AdmissionTo null instead of carrying
                 // that date.
                 patient2 = patient2 with { AdmissionTo = ((((DateTime)result!.bisDatum).Year < 2077) ? result!.bisDatum : null) };

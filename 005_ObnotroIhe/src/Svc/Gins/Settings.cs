@@ -17,7 +17,7 @@ namespace Obnotro.Ihe.Svc.Gins
 
         /// <summary>
         /// Unspecified yields an empty base, so derived endpoints become relative paths such as
-        /// "/auth/1", which fail at send time.
+        /// "/auth/1", which resolve against the base address of the "ihe" client.
         /// </summary>
         public string Gins => Environment switch
         {

@@ -48,9 +48,9 @@ public class DocumentList : ComponentBase
                     DialogService?.ShowErrorAsync(error.AsT1.Text ?? "", "Fehler beim Laden der Dokumentenliste:");
                     await base.OnAfterRenderAsync(firstRender);
                     return;
-                // Any KbsInfo whose Status is not Confirmed leaves the page before the document
+                // Any KbsInfo whose Status is not Created leaves the page before the document
                 // list is ever requested, so documents are only queried once a contact
-                // confirmation is confirmed.
+                // confirmation is created.
                 case { IsT0: true, AsT0.Status: not KbsStatus.Created }:
                     // Navigate to KBS page
                     if (NavigationManager != null)

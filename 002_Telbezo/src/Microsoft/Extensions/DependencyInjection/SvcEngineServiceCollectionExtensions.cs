@@ -80,10 +80,9 @@ public static class SvcEngineServiceCollectionExtensions
         );
         services.AddTransient<DocumentMetadataCache>();
         services.AddTransient<IConfigurationStatus, ConfigurationStatus>();
-        // Both assertion providers create clients by the name "ihe", so this registration name
-        // must stay in step with them.
-        // Gins:Environment Unspecified gives relative URLs ("/auth/1", "/obnotro-proxy/1/..."); they
-        // resolve against this optional base address.
+        // The assertion and PDQ providers and the engine create clients by the name "ihe", so this name
+        // must stay in step with them. Gins:Environment Unspecified gives relative URLs ("/auth/1",
+        // "/obnotro-proxy/1/..."); they resolve against this optional base address.
         services.AddHttpClient("ihe", c => c.BaseAddress = configuration.GetValue<Uri>("ObnotroEndpoints:Svc:BaseAddress"));
         return services;
     }

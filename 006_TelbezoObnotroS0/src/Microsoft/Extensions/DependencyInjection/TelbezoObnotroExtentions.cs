@@ -13,7 +13,6 @@ using Telbezo.Obnotro.S0.Services;
 using Telbezo.Obnotro.Services;
 using Telbezo.Obnotro.Xslt;
 
-
 namespace Microsoft.Extensions.DependencyInjection;
 /// <summary>
 /// Registration entry points for the OBNOTRO client; ConfigureObnotroServices must run before anything
