@@ -219,7 +219,7 @@ public static class ElverioService
                 new XElement(Xsd + "value", value));
 
     /// <summary>The metadata of one CDA file, read from the file itself.</summary>
-    private sealed record DocumentEntry(SampleData.Person Person, string UniqueId, string Path, bool IsMedicationList)
+    private sealed record DocumentEntry(SampleData.Person Person, string UniqueId, string Path)
     {
         public string Title { get; init; }
         public string CreationTime { get; init; }
@@ -323,7 +323,7 @@ public static class ElverioService
         var organization = assignedAuthor?.Element(Cda + "representedOrganization")
             ?? root?.Element(Cda + "custodian")?.Element(Cda + "assignedCustodian")?.Element(Cda + "representedCustodianOrganization");
 
-        return new DocumentEntry(person, uniqueId, path, isMedicationList)
+        return new DocumentEntry(person, uniqueId, path)
         {
             Title = Text(root?.Element(Cda + "title")),
             CreationTime = Hl7TimeToXml((string)root?.Element(Cda + "effectiveTime")?.Attribute("value")),

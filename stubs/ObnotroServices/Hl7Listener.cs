@@ -4,10 +4,8 @@
 // A TCP listener on 127.0.0.1 with MLLP framing (0x0B message 0x1C 0x0D); it parses each ER7
 // message itself, checks the patient against the sample residents (PID-3: social security number
 // or resident number), keeps the contact state in SampleData.Contacts and answers with an ACK
-// (AA, or AE with MSA-3 and ERR for an unknown patient, AR for what it cannot take). It also answers
-// the PIX/PDQ queries MessageBuilder can build (QBP^Q23, QBP^Q22) with RSP^K23 / RSP^K22.
+// (AA, or AE with MSA-3 and ERR for an unknown patient, AR for what it cannot take).
 // It is not the real receiver: no TLS, no registry behind it.
-using System.Collections.Concurrent;
 using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
@@ -24,9 +22,6 @@ public sealed class Hl7Listener : IDisposable
     private readonly ILogger _logger;
     private readonly TcpListener _listener;
     private readonly CancellationTokenSource _stop = new();
-
-    /// <summary>The provider a contact was handed to by ADT^A02, per social security number.</summary>
-    public ConcurrentDictionary<string, string> Delegations { get; } = new();
 
     public int Port => ((IPEndPoint)_listener.LocalEndpoint).Port;
 
@@ -150,7 +145,6 @@ public sealed class Hl7Listener : IDisposable
         if (string.IsNullOrEmpty(message.Get("MSH", 10)))
             return Ack(message, "AR", "MSH-10 (message control id) fehlt.", "101", "Required field missing", "MSH^1^10");
 
-        if (type == "QBP" && trigger is "Q22" or "Q23") return Query(message, trigger);
         if (type != "ADT" || trigger is not ("A01" or "A02" or "A03" or "A11"))
             return Ack(message, "AR", $"Nachricht {type}^{trigger} wird nicht unterstützt.", "200", "Unsupported message type", "MSH^1^9");
 
@@ -163,13 +157,10 @@ public sealed class Hl7Listener : IDisposable
         {
             case "A01":
                 _data.Contacts[ssn] = "created";
-                Delegations.TryRemove(ssn, out _);
                 break;
             case "A02":
-                // The contact stays open; PV1-3.4 names the provider it is handed to (name&oid&ISO).
+                // The contact stays open (PV1-3.4 names the provider it is handed to).
                 _data.Contacts[ssn] = "created";
-                var facility = message.Get("PV1", 3, 4);
-                if (!string.IsNullOrEmpty(facility)) Delegations[ssn] = facility;
                 break;
             case "A03":
                 _data.Contacts[ssn] = "ended";
@@ -274,53 +265,6 @@ public sealed class Hl7Listener : IDisposable
             time, "", messageType, Guid.NewGuid().ToString(),
             string.IsNullOrEmpty(processingId) ? "P" : processingId, version,
             "", "", "", "", "", charset ?? "");
-    }
-
-    /// <summary>
-    /// QBP^Q23 (PIX: QPD-3 = the SSN as CX) → RSP^K23 with PID-3 the resident's identifiers;
-    /// QBP^Q22 (PDQ: QPD-3 = @PID.3.1^value~…) → RSP^K22 with the full PID. QAK-2 OK or NF.
-    /// </summary>
-    private string Query(Er7Message message, string trigger)
-    {
-        var d = message.Delimiters;
-        var qpd = message.Segment("QPD");
-        if (qpd == null)
-            return Ack(message, "AR", "QPD-Segment fehlt.", "101", "Required field missing", "QPD^1");
-
-        string ssn = null;
-        if (trigger == "Q23")
-        {
-            ssn = qpd.Repetitions(3).FirstOrDefault()?.Component(1);
-        }
-        else
-        {
-            foreach (var parameter in qpd.Repetitions(3))
-                if (parameter.Component(1) == "@PID.3.1") ssn = parameter.Component(2);
-        }
-        var person = string.IsNullOrEmpty(ssn) ? null : _data.FindBySsn(ssn);
-        var facility = message.Raw("MSH", 4).Split(d.Component);
-
-        var sb = new StringBuilder();
-        sb.Append(Header(message, trigger == "Q23" ? $"RSP{d.Component}K23{d.Component}RSP_K23" : $"RSP{d.Component}K22{d.Component}RSP_K21", message.Get("MSH", 12))).Append('\r');
-        sb.Append(string.Join(d.Field, "MSA", "AA", message.Raw("MSH", 10))).Append('\r');
-        sb.Append(string.Join(d.Field, "QAK", qpd.Raw(2), person == null ? "NF" : "OK")).Append('\r');
-        sb.Append(qpd.Line).Append('\r');
-        if (person != null)
-        {
-            var ids = string.Join(d.Repetition,
-                $"{person.LocalId}{d.Component}{d.Component}{d.Component}{facility.ElementAtOrDefault(0)}{d.Subcomponent}{facility.ElementAtOrDefault(1)}{d.Subcomponent}ISO{d.Component}PI",
-                $"{person.Ssn}{d.Component}{d.Component}{d.Component}svnr-eHealth{d.Subcomponent}{SsnAuthority}{d.Subcomponent}ISO{d.Component}SS");
-            var fields = new List<string> { "PID", "", "", ids, "" };
-            if (trigger == "Q22")
-            {
-                fields.Add($"{Er7Message.Escape(person.FamilyName, d)}{d.Component}{Er7Message.Escape(person.GivenName, d)}{d.Component}{d.Component}{d.Component}{d.Component}{d.Component}L");
-                fields.Add("");
-                fields.Add(person.Birthdate.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
-                fields.Add(person.Gender);
-            }
-            sb.Append(string.Join(d.Field, fields)).Append('\r');
-        }
-        return sb.ToString();
     }
 
     // ---------------------------------------------------------------- ER7
@@ -436,14 +380,12 @@ public sealed class Hl7Listener : IDisposable
         public Er7Segment(string line, Delimiters d)
         {
             _d = d;
-            Line = line;
             Name = line.Substring(0, 3);
             var parts = line.Split(d.Field);
             // MSH: the separator after "MSH" is MSH-1 itself, so the split is one field short.
             _fields = Name == "MSH" ? [parts[0], d.Field.ToString(), .. parts.Skip(1)] : parts;
         }
 
-        public string Line { get; }
         public string Name { get; }
 
         public string Raw(int field) => field < _fields.Length ? _fields[field] : string.Empty;

@@ -5,7 +5,7 @@
 // tokens carrying the claims the API reads (SessionInfoHelper: pfleger_id, family_name,
 // given_name, role, app, app_oid, org, org_oid, session_id).
 // It is a stand-in for tries and tests: it checks no client secret, password or grant, and signs
-// whatever claims the form asks for.
+// whatever values of those claims the form gives.
 using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;
 using System.Security.Cryptography;
@@ -33,8 +33,8 @@ public static class IdSrv
         ["given_name"] = "Anna",
     };
 
-    // Further form fields taken over as claims when given (the login's other claims and "role").
-    private static readonly string[] Optional = ["role", "patient_id", "use_case", "name"];
+    // Further form fields taken over as claims when given.
+    private static readonly string[] Optional = ["role"];
 
     private static readonly RSA Rsa = RSA.Create(2048);
     private static readonly RsaSecurityKey Key = new(Rsa) { KeyId = Base64UrlEncoder.Encode(SHA256.HashData(Rsa.ExportRSAPublicKey())).Substring(0, 16) };
@@ -74,7 +74,7 @@ public static class IdSrv
             ["response_types_supported"] = new[] { "token" },
             ["subject_types_supported"] = new[] { "public" },
             ["id_token_signing_alg_values_supported"] = new[] { SecurityAlgorithms.RsaSha256 },
-            ["claims_supported"] = Defaults.Keys.Concat(Optional).Concat(["sub", "session_id", "client_id", "scope"]).Distinct().ToArray(),
+            ["claims_supported"] = Defaults.Keys.Concat(Optional).Concat(["session_id"]).Distinct().ToArray(),
         });
     }
 
@@ -103,7 +103,7 @@ public static class IdSrv
     /// POST /connect/token (application/x-www-form-urlencoded, e.g. grant_type=client_credentials
     /// &amp;client_id=…&amp;org_oid=…): an access token for audience "elgaapi", valid one hour. Claims
     /// come from the form fields of the same name, else the sample defaults; session_id defaults to
-    /// a new GUID and name to "given family". Secrets are not checked (stand-in).
+    /// a new GUID. Secrets are not checked (stand-in).
     /// </summary>
     private static async Task<IResult> Token(HttpRequest request)
     {
@@ -114,17 +114,10 @@ public static class IdSrv
 
         var claims = new List<Claim>();
         foreach (var (type, fallback) in Defaults) claims.Add(new Claim(type, Field(type) ?? fallback));
-        string Claimed(string type) => claims.First(c => c.Type == type).Value;
 
         claims.Add(new Claim("session_id", Field("session_id") ?? Guid.NewGuid().ToString()));
-        claims.Add(new Claim("name", Field("name") ?? $"{Claimed("given_name")} {Claimed("family_name")}"));
-        foreach (var type in Optional.Where(t => t != "name"))
+        foreach (var type in Optional)
             if (Field(type) is { } value) claims.Add(new Claim(type, value));
-
-        var clientId = Field("client_id") ?? "program";
-        claims.Add(new Claim("client_id", clientId));
-        claims.Add(new Claim("sub", Claimed("pfleger_id")));
-        claims.Add(new Claim("scope", Audience));
 
         var now = DateTime.UtcNow;
         var handler = new JwtSecurityTokenHandler { SetDefaultTimesOnTokenCreation = false };

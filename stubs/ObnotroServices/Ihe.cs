@@ -1,3 +1,5 @@
+// Stand-in for the national health record and e-card services (IHE SOAP, GINO, GINS) the svc and a1
+// engines call; this file maps their addresses, the Ihe*.cs files hold the handlers.
 namespace ObnotroServices;
 
 /// <summary>
@@ -11,9 +13,9 @@ namespace ObnotroServices;
 ///  a1:  Agw = /ihe/a1 (…/ETS, …/HV3PDQ, …/zpi-ihe-ws/services/PDQSupplier_Port_Soap12, …/KBS,
 ///       …/PAP_GDA, …/XCA/eBefunde, …/XCA/eHealth, …/XDS/eMed), Idp = /ihe/a1/idp/sts,
 ///       IdpCert = /ihe/a1/idp/elgasts.
-///  svc: Gino Address = /ihe (→ /ihe/gino/v2/status); GINS and the obnotro proxy both at the root
-///       (what Gins:Environment=Unspecified gives: /auth/1, /sts/5, /obnotro-proxy/1/…) and again
-///       under /ihe/svc (for a configurable base address).
+///  svc: Gino Address = /ihe (→ /ihe/gino/v2/status); GINS and the obnotro proxy at the root
+///       (what Gins:Environment=Unspecified gives: /auth/1, /sts/5, /obnotro-proxy/1/…).
+///  GET (?wsdl) answers only on the two IdP addresses, which the a1 status page probes.
 /// </summary>
 public static class Ihe
 {
@@ -28,19 +30,17 @@ public static class Ihe
         const string a1 = "/ihe/a1";
         services.MapSoap(app, a1 + "/idp/sts", services.Idp);
         services.MapSoap(app, a1 + "/idp/elgasts", services.Idp);
+        services.MapWsdl(app, a1 + "/idp/sts");
+        services.MapWsdl(app, a1 + "/idp/elgasts");
         MapProxy(app, services, a1, "/XCA/eBefunde", "/XCA/eHealth", "/XDS/eMed");
 
-        // svc: GINS and the obnotro proxy, at the root and under /ihe/svc.
-        foreach (var prefix in new[] { "", "/ihe/svc" })
-        {
-            services.MapGins(app, prefix + "/auth/1", services.GinsAuth);
-            services.MapGins(app, prefix + "/sts/5", services.GinsSts);
-            MapProxy(app, services, prefix + "/obnotro-proxy/1", "/bereiche/ECS/XCA/eBefunde", "/EHEALTH/XCA/eHealth", "/EMED/XDS/eMed");
-        }
+        // svc: GINS and the obnotro proxy, at the root.
+        services.MapGins(app, "/auth/1", services.GinsAuth);
+        services.MapGins(app, "/sts/5", services.GinsSts);
+        MapProxy(app, services, "/obnotro-proxy/1", "/bereiche/ECS/XCA/eBefunde", "/EHEALTH/XCA/eHealth", "/EMED/XDS/eMed");
 
-        // svc: the card reader, Gino:Address = http://127.0.0.1:5080/ihe (or the bare host).
+        // svc: the card reader, Gino:Address = http://127.0.0.1:5080/ihe.
         app.MapPost("/ihe/gino/v2/status", services.GinoStatus);
-        app.MapPost("/gino/v2/status", services.GinoStatus);
     }
 
     private static void MapProxy(WebApplication app, IheServices services, string prefix, string befunde, string ehealth, string emed)
@@ -107,7 +107,6 @@ internal sealed partial class IheServices(SampleData data, IheSettings settings,
                 return IheSoap.Fault12(e.Message, receiver: true, status: 500);
             }
         });
-        app.MapGet(path, (HttpRequest request) => Wsdl(request));
     }
 
     public void MapGins(WebApplication app, string path, Func<SoapRequest, IResult> handler)
@@ -129,8 +128,9 @@ internal sealed partial class IheServices(SampleData data, IheSettings settings,
                 return IheSoap.Fault11(e.Message, receiver: true);
             }
         });
-        app.MapGet(path, (HttpRequest request) => Wsdl(request));
     }
+
+    public void MapWsdl(WebApplication app, string path) => app.MapGet(path, (HttpRequest request) => Wsdl(request));
 
     /// <summary>GET …?wsdl: a minimal service description (the a1 status page only checks that something answers).</summary>
     private static IResult Wsdl(HttpRequest request)

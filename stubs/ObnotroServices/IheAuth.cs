@@ -1,3 +1,5 @@
+// Stand-in for the sign-in side of the national health record: the GINO card reader, the GINS
+// dialog and STS (svc engine), the a1 identity provider and the ETS that issues HCP assertions.
 using System.Collections.Concurrent;
 using System.Security;
 using System.Security.Cryptography.X509Certificates;

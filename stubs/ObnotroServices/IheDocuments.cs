@@ -1,3 +1,5 @@
+// Stand-in for the national health record's document registries and repositories (eBefunde, the
+// eHealth immunization record, the eMed medication list): stored query and retrieve.
 using System.Globalization;
 using System.Text;
 using System.Xml.Linq;
@@ -138,13 +140,10 @@ internal sealed partial class IheServices
 
         var entries = Entries(registry, person).OrderByDescending(e => e.Created).ToList();
         logger.LogInformation("Registry {registry}: {count} documents for {ssn}", registry, entries.Count, person.Ssn);
-        var objectRefs = request.Payload.First("ResponseOption").Attr("returnType") == "ObjectRef";
         var patientCx = person.Ssn + "^^^&" + IheXml.SsnOid + "&ISO";
 
         var list = new XElement(IheXml.Rim + "RegistryObjectList",
-            entries.Select(e => objectRefs
-                ? new XElement(IheXml.Rim + "ObjectRef", new XAttribute("id", EntryUuid(registry, e)), new XAttribute("home", IheSettings.HomeCommunityId))
-                : ExtrinsicObject(registry, e, patientCx)));
+            entries.Select(e => ExtrinsicObject(registry, e, patientCx)));
         return IheSoap.Soap12(action, request.MessageId,
             new XElement(IheXml.Query + "AdhocQueryResponse",
                 new XAttribute(XNamespace.Xmlns + "query", IheXml.Query),

@@ -1,3 +1,5 @@
+// Stand-in for the national health record's patient services: the patient index (PDQ, ZPI and
+// local), contact confirmations (KBS) and the opt-out status (PAP).
 using System.Xml.Linq;
 
 namespace ObnotroServices;
@@ -192,12 +194,12 @@ internal sealed partial class IheServices
                 TrRecord tr;
                 switch (trType)
                 {
-                    case "K101" or "101":
+                    case "K101":
                         // A second issue while one is active answers the active one.
                         tr = active ?? Add(person.Ssn, "K101", identMethod, organisation, null);
                         data.Contacts[person.Ssn] = "created";
                         break;
-                    case "K103" or "103":
+                    case "K103":
                         if (active != null) active.Status = "ENDED";
                         tr = Add(person.Ssn, "K103", identMethod, organisation, null);
                         tr.Status = "COMPLETED";
@@ -264,7 +266,9 @@ internal sealed partial class IheServices
     // ---------------------------------------------------------------- PAP
 
     /// <summary>
-    /// POST …/PAP_GDA: opt-out status by bPK. The sample residents take part in every area.
+    /// POST …/PAP_GDA: opt-out status by bPK, from SampleData.Person.OptOut. Each Status… element
+    /// is "true" while the resident takes part in that area and "false" after an opt-out (the
+    /// client reads anything but "true" as false).
     /// </summary>
     public IResult Pap(SoapRequest request)
     {
@@ -273,7 +277,7 @@ internal sealed partial class IheServices
             throw new SoapFault("RequestSecurityToken erwartet");
         }
         Saml.Require(request, Saml.EtsIssuer);
-        var query = request.Payload.First("OptStatusQuery") ?? request.Payload.First("Claims");
+        var query = request.Payload.First("OptStatusQuery");
         var person = Person(query.Text("PatientId"));
         logger.LogInformation("PAP opt status {ssn}", person.Ssn);
         return IheSoap.Soap12("http://docs.oasis-open.org/ws-sx/ws-trust/200512/RSTRC/IssueFinal", request.MessageId,
@@ -282,9 +286,9 @@ internal sealed partial class IheServices
                     new XElement(IheXml.Ts + "OptStatus",
                         new XAttribute(XNamespace.Xmlns + "ts", IheXml.Ts),
                         new XElement(IheXml.Ts + "PatientId", person.Bpk + "^^^&" + IheXml.BpkOid + "&ISO"),
-                        new XElement(IheXml.Ts + "StatusObnotro", "true"),
-                        new XElement(IheXml.Ts + "StatusEbefund", "true"),
-                        new XElement(IheXml.Ts + "StatusEmed", "true")))));
+                        new XElement(IheXml.Ts + "StatusObnotro", person.OptOut.Obnotro ? "false" : "true"),
+                        new XElement(IheXml.Ts + "StatusEbefund", person.OptOut.EBefund ? "false" : "true"),
+                        new XElement(IheXml.Ts + "StatusEmed", person.OptOut.EMed ? "false" : "true")))));
     }
 
     private SampleData.Person Person(string patientId)

@@ -1,3 +1,5 @@
+// Stand-in plumbing shared by the national health record endpoints: SOAP 1.1/1.2 and MTOM reading
+// and writing, faults, and the plain unsigned SAML assertions in place of the real signed ones.
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Linq;
@@ -99,7 +101,6 @@ internal sealed class SoapFault(string message, bool receiver = false) : Excepti
 /// </summary>
 internal sealed class SoapRequest
 {
-    public XDocument Document { get; private init; }
     public XElement Header { get; private init; }
     /// <summary>The first element inside the SOAP Body.</summary>
     public XElement Payload { get; private init; }
@@ -144,7 +145,6 @@ internal sealed class SoapRequest
 
         return new SoapRequest
         {
-            Document = document,
             Header = header,
             Payload = body.Elements().FirstOrDefault(),
             Action = action ?? header.Text("Action"),
@@ -271,7 +271,7 @@ internal static class IheSoap
 /// <summary>
 /// The parts of an assertion the services look at.
 /// </summary>
-internal sealed record SamlInfo(string Id, string Issuer, string Subject, DateTime NotOnOrAfter, IReadOnlyDictionary<string, string> Attributes)
+internal sealed record SamlInfo(string Issuer, string Subject, DateTime NotOnOrAfter, IReadOnlyDictionary<string, string> Attributes)
 {
     public string this[string name] => Attributes.TryGetValue(name, out var v) ? v : "";
 
@@ -287,7 +287,7 @@ internal sealed record SamlInfo(string Id, string Issuer, string Subject, DateTi
         var notOnOrAfter = DateTime.TryParse(conditions.Attr("NotOnOrAfter"), null, System.Globalization.DateTimeStyles.AdjustToUniversal, out var t)
             ? t
             : DateTime.MinValue;
-        return new SamlInfo(assertion.Attr("ID"), assertion.Text("Issuer"), assertion.First("Subject").Text("NameID"), notOnOrAfter, attributes);
+        return new SamlInfo(assertion.Text("Issuer"), assertion.First("Subject").Text("NameID"), notOnOrAfter, attributes);
     }
 }
 

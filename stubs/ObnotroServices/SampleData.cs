@@ -1,3 +1,5 @@
+// Stand-in sample data: the care home's residents (with their opt-out status for the PAP stand-in),
+// their documents and medication lists (006_TelbezoObnotroS0/demo) and the contact state.
 using System.Collections.Concurrent;
 
 namespace ObnotroServices;
@@ -8,13 +10,16 @@ namespace ObnotroServices;
 /// </summary>
 public class SampleData
 {
-    public record Person(string Ssn, string Bpk, string FamilyName, string GivenName, DateTime Birthdate, string Gender, string LocalId);
+    /// <summary>A resident's opt-outs per area of the national health record (true = opted out).</summary>
+    public record OptOut(bool Obnotro, bool EBefund, bool EMed);
+
+    public record Person(string Ssn, string Bpk, string FamilyName, string GivenName, DateTime Birthdate, string Gender, string LocalId, OptOut OptOut);
 
     public IReadOnlyList<Person> Persons { get; } =
     [
-        new("1239120340", "BPK101", "Maier", "Josef", new DateTime(1940, 3, 12), "M", "101"),
-        new("2342250738", "BPK102", "Steiner", "Hermine", new DateTime(1938, 7, 25), "F", "102"),
-        new("3456021145", "BPK103", "Wagner", "Franz", new DateTime(1945, 11, 2), "M", "103"),
+        new("1239120340", "BPK101", "Maier", "Josef", new DateTime(1940, 3, 12), "M", "101", new(Obnotro: false, EBefund: false, EMed: false)),
+        new("2342250738", "BPK102", "Steiner", "Hermine", new DateTime(1938, 7, 25), "F", "102", new(Obnotro: false, EBefund: false, EMed: true)),
+        new("3456021145", "BPK103", "Wagner", "Franz", new DateTime(1945, 11, 2), "M", "103", new(Obnotro: false, EBefund: false, EMed: false)),
     ];
 
     /// <summary>

@@ -2,6 +2,7 @@ using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Text.Json;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Telbezo.Obnotro.Messages;
@@ -47,15 +48,18 @@ public class ApiTests(AppFixture app)
         Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
     }
 
-    [Fact]
-    public async Task DelegationAnswersFromTheEngine()
+    [Theory]
+    [InlineData("2342250738", HttpStatusCode.OK)]
+    [InlineData("4566010150", HttpStatusCode.BadRequest)] // unknown to the service, which refuses the HL7 A02
+    public async Task DelegationAnswersFromTheEngine(string ssn, HttpStatusCode expected)
     {
-        var client = app.Factory.CreateClient();
+        using var elverio = app.Factory.WithWebHostBuilder(b => b.UseSetting("ObnotroEndpoints:Active", "elverio"));
+        var client = elverio.CreateClient();
         client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await Token());
 
-        var response = await client.PostAsJsonAsync("/obnotro/api/medications/kbsdelegate", new { id = "102", ssn = "2342250738", gdaName = "Klinik Nord", gdaOid = "1.2.40.0.34.99.7" });
+        var response = await client.PostAsJsonAsync("/obnotro/api/medications/kbsdelegate", new { id = "102", ssn, gdaName = "Klinik Nord", gdaOid = "1.2.40.0.34.99.7" });
 
-        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        Assert.Equal(expected, response.StatusCode);
     }
 
     [Fact]

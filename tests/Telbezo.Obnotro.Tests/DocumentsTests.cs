@@ -54,8 +54,10 @@ public class DocumentsTests(AppFixture app)
         Assert.Equal(edited.Section.Mobilitaet, again.Section.Mobilitaet);
 
         // "Bericht senden" validates; a role and a recipient are still missing.
-        var validation = new NurseTransferNoteValidator().Validate(again);
-        Assert.False(validation.IsValid);
+        var validator = new NurseTransferNoteValidator();
+        Assert.Contains("Recipient", validator.Validate(again).Errors.Select(x => x.PropertyName));
+        var complete = again with { Recipient = new Recipient("Dr. Berger", "Klinik Nord", ""), Author = again.Author with { RoleCode = GTelVoGDARolleProvider.GTelVoGDARolles.Keys.First() } };
+        Assert.True(validator.Validate(complete).IsValid);
 
         var key = Guid.NewGuid();
         Assert.True(notes.CreateHtml(again, key).AsT0);

@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.DependencyInjection;
+using Telbezo.Obnotro.Messages;
 using Telbezo.Obnotro.Model;
 using Telbezo.Obnotro.S0.Services;
 using Telbezo.Obnotro.Services;
@@ -57,7 +58,19 @@ public class EngineTests(AppFixture app)
     }
 
     [Theory]
-    [InlineData("a1", "No patient found!")]
+    [InlineData("a1")]
+    [InlineData("svc")]
+    public async Task OptOutStatusIsTheResidents(string engine)
+    {
+        var factory = app.Factory.WithWebHostBuilder(b => b.UseSetting("ObnotroEndpoints:Active", engine));
+        var client = (await AppFixture.Login(factory, AppFixture.Token(1, 102, 1))).GetRequiredService<CQClient>();
+
+        var status = (await client.Query<PapOptOutStatusQuery, OptOutStatus>()).AsT0;
+
+        Assert.Equal((true, true, false), (status.Obnotro, status.EBefund, status.EMed));
+    }
+
+    [Theory]
     [InlineData("svc", "No patient found!")]
     [InlineData("elverio", "Patient unbekannt: SVNR 4566010150")] // the text of the HL7 AE acknowledgement
     public async Task AnUnknownPatientIsReported(string engine, string kbsError)

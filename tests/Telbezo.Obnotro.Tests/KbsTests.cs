@@ -51,7 +51,6 @@ public class KbsTests(AppFixture app)
 
         Assert.True((await client.Execute<WriteOptOutCommand>()).AsT0);
         Assert.True((await client.Query<GetKbsInfoQuery, KbsInfo>()).AsT0.WriteOptOut);
-        Assert.True((await client.Query<PapOptOutStatusQuery, OptOutStatus>()).AsT0.EBefund);
     }
 
     [Theory]

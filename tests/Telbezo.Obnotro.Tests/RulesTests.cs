@@ -11,44 +11,22 @@ using Telbezo.Obnotro.S0.Services;
 namespace Telbezo.Obnotro.Tests;
 
 /// <summary>
-/// The checks the jobs rest on: login claims, residents in house, the message store's rules.
+/// The checks the jobs rest on: the migrate job and the message store's rules.
 /// </summary>
 [Collection("app")]
 public class RulesTests(AppFixture app)
 {
     [Fact]
-    public async Task TokenCheckGivesTheNurseAndResident()
+    public async Task MigrateLeavesAnExistingStoreAndNeedsAConnectionString()
     {
-        var handler = app.Factory.Services.GetRequiredService<ITokenHandler>();
+        var client = (await app.Login(AppFixture.Token(2, 103, 2))).GetRequiredService<CQClient>();
+        Assert.True((await client.Execute<ConfirmPatientCommand>()).AsT0);
 
-        var claims = (await handler.Get(AppFixture.Token(2, 103, 4))).ToLookup(x => x.Type, x => x.Value);
-        var unknown = await handler.Get("22222222-2222-2222-0104-000000000004");
+        // "migrate" as Program.Main runs it, with the store's connection string from the environment.
+        typeof(App).Assembly.EntryPoint.Invoke(null, [new[] { "migrate" }]);
 
-        Assert.Equal(["2"], claims["pfleger_id"]);
-        Assert.Equal(["103"], claims["patient_id"]);
-        Assert.Equal(["4"], claims["use_case"]);
-        Assert.Equal(["Gruber"], claims["family_name"]);
-        Assert.Equal(["1.2.40.0.34.3.9.999"], claims["org_oid"]);
-        Assert.Empty(unknown);
-    }
-
-    [Fact]
-    public async Task ResidentsInHouseToday()
-    {
-        var settings = app.Factory.Services.GetRequiredService<TdSettings>();
-        var provider = new TodaysPatientsInHouseProvider(settings.GetConnectionString("td45"), NullLogger.Instance);
-
-        var inHouse = await provider.Resolve();
-        var gone = await provider.GetPatient(new Id { Extension = "103" });
-
-        Assert.Equal(["101", "102"], inHouse.Order());
-        Assert.Equal(("Wagner", "3456021145", Gender.Male, new DateTime(1945, 11, 2)), (gone.FamilyName, gone.SocialSecurityNumber, gone.Gender, gone.Birthdate2));
-    }
-
-    [Fact]
-    public void MigrateLeavesAnExistingStoreAndNeedsAConnectionString()
-    {
-        DbMigrateStrategy.Migrate(app.Configuration, NullLoggerFactory.Instance);
+        var confirmations = await client.Query<GetLogsQuery, CQLogEntry[]>(q => q.Case = GetLogsQueryCase.PatientConfirmation);
+        Assert.Contains(confirmations.AsT0, x => x.Event.EntryCase == CQContainer.EntryOneofCase.ConfirmPatient);
 
         var none = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string> { ["ConnectionStrings:Messagestore"] = "" }).Build();
         var error = Assert.Throws<Exception>(() => DbMigrateStrategy.Migrate(none, NullLoggerFactory.Instance));

@@ -28,7 +28,7 @@ public class WebTests(AppFixture app)
     [Theory]
     [InlineData("99999999-1111-1111-0101-000000000001")] // unknown
     [InlineData("no-token")]
-    [InlineData("33333333-3333-3333-0101-000000000002@9.9.9")] // tenant OID that is not configured
+    [InlineData("11111111-1111-1111-0101-000000000002@1.2.40.0.34.3.9.998")] // tenant OID that is not configured
     public async Task BadTokensEndOnTheLoginErrorPage(string token)
     {
         var response = await Client().GetAsync($"/obnotro/login?token={token}");
@@ -59,16 +59,18 @@ public class WebTests(AppFixture app)
         Assert.Equal("/obnotro/kbs", response.Headers.Location.AbsolutePath);
     }
 
-    [Fact]
-    public async Task StatusShowsTheEngine()
+    [Theory]
+    [InlineData("demo", "Assembly: Telbezo.Obnotro", "Mock")]
+    [InlineData("a1", "No Certificate was provided!", "Idp: http://127.0.0.1:5080/", "OK")]
+    [InlineData("svc", "Agw:")]
+    [InlineData("elverio", "certificate with thumb")]
+    public async Task StatusShowsTheEngine(string engine, params string[] expected)
     {
-        var client = Client();
-        client.DefaultRequestHeaders.UserAgent.Clear();
+        using var factory = app.Factory.WithWebHostBuilder(b => b.UseSetting("ObnotroEndpoints:Active", engine));
 
-        var page = await client.GetStringAsync("/obnotro/status?static");
+        var page = await factory.CreateClient().GetStringAsync("/obnotro/status?static");
 
-        Assert.Contains("Assembly: Telbezo.Obnotro", page);
-        Assert.Contains("Mock", page);
+        Assert.All(expected, x => Assert.Contains(x, page));
     }
 
     [Fact]
