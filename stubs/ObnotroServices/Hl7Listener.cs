@@ -156,10 +156,7 @@ public sealed class Hl7Listener : IDisposable
         switch (trigger)
         {
             case "A01":
-                _data.Contacts[ssn] = "created";
-                break;
-            case "A02":
-                // The contact stays open (PV1-3.4 names the provider it is handed to).
+            case "A02": // A02 hands the open contact on (PV1-3.4 names the provider); it stays open.
                 _data.Contacts[ssn] = "created";
                 break;
             case "A03":

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.DependencyInjection;
-using Telbezo.Obnotro.Messages;
 using Telbezo.Obnotro.Model;
 using Telbezo.Obnotro.S0.Services;
 using Telbezo.Obnotro.Services;
@@ -62,10 +61,9 @@ public class EngineTests(AppFixture app)
     [InlineData("svc")]
     public async Task OptOutStatusIsTheResidents(string engine)
     {
-        var factory = app.Factory.WithWebHostBuilder(b => b.UseSetting("ObnotroEndpoints:Active", engine));
-        var client = (await AppFixture.Login(factory, AppFixture.Token(1, 102, 1))).GetRequiredService<CQClient>();
+        var (adaptor, session, patient) = await Engine(engine, 102);
 
-        var status = (await client.Query<PapOptOutStatusQuery, OptOutStatus>()).AsT0;
+        var status = (await adaptor.GetOptoutStatus(session, patient)).OptOutStatus;
 
         Assert.Equal((true, true, false), (status.Obnotro, status.EBefund, status.EMed));
     }
