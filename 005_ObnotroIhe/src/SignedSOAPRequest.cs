@@ -29,15 +29,17 @@ namespace Obnotro.Ihe
             }
 
             // If not found, try the wsu:Id
+            const string wsu = "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd";
             var nsManager = new XmlNamespaceManager(document.NameTable);
             nsManager.AddNamespace(
                 "wsu",
-                "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd"
+                wsu
             );
-            // The id is inserted inside double quotes, so an id containing a double quote gives an
-            // invalid XPath.
-            elem = document.SelectSingleNode($"//*[@wsu:Id=\"{idValue}\"]", nsManager) as XmlElement;
-            return elem;
+            // The id is compared as a value, not put into the XPath, and an id that more than one
+            // element carries resolves to none.
+            var matches = document.SelectNodes("//*[@wsu:Id]", nsManager)!.OfType<XmlElement>()
+                .Where(x => x.GetAttribute("Id", wsu) == idValue).ToList();
+            return matches.Count == 1 ? matches[0] : null;
         }
     }
 }

@@ -61,13 +61,14 @@ public class RetrieveDocumentSetRequest : HttpMessageMtomBaseTemplate<string>
         // The response is read as MIME multipart; a non-multipart body fails here rather than
         // returning an error value.
         var result = await response.Content.ReadAsMultipartAsync();
-        // One part means only the SOAP envelope came back, and it is returned as the result, so
-        // callers may get a SOAP message instead of a document.
+        // One part means only the SOAP envelope came back (a fault or an error response), no
+        // document.
         if (result.Contents.Count == 1)
         {
             try
             {
-                return await result.Contents[0].ReadAsStringAsync();
+                var envelope = SoapResponseHelper.Read(await result.Contents[0].ReadAsStringAsync());
+                return envelope.IsError ? envelope.Error : new ErrorResponse("no document in response");
             }
             catch (Exception ex)
             {

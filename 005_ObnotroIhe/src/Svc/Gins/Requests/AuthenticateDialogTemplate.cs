@@ -30,7 +30,7 @@ namespace Obnotro.Ihe.Svc.Gins.Requests
                 return new ErrorResponse($"{response.StatusCode}: {content}");
             }
 
-            // The regexes scan raw text, not parsed XML. The greedy ".+" stays within one line, so
+            // The regexes scan raw text, not parsed XML. The ".+" stays within one line, so
             // each value must sit on a single line with its closing tag.
             var matchDialogId = FindDialogIdPattern().Match(content);
             var matchOrdinationId = FindOrdIdPattern().Match(content);
@@ -74,7 +74,7 @@ namespace Obnotro.Ihe.Svc.Gins.Requests
         /// Only the first id directly inside taetigkeitsBereich is taken, with whitespace allowed
         /// between the two tags.
         /// </summary>
-        [GeneratedRegex("<taetigkeitsBereich>\\s*<id>(?<value>.+)<\\/id>")]
+        [GeneratedRegex("<taetigkeitsBereich>\\s*<id>(?<value>.+?)<\\/id>")]
         private static partial Regex FindTIdPattern();
     }
 }

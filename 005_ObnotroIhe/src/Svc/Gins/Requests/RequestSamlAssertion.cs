@@ -26,7 +26,7 @@ namespace Obnotro.Ihe.Svc.Gins.Requests
         {
             return string.Join(
                 "+",
-                new string[] { user.Surname, user.Givenname }.Select(x => x.Trim()).Where(x => !string.IsNullOrEmpty(x))
+                new string[] { user.Surname, user.Givenname }.Select(x => x?.Trim()).Where(x => !string.IsNullOrEmpty(x))
                 ).Replace(" ", "%20");
         }
 
