@@ -138,7 +138,7 @@ namespace Telbezo.Obnotro.Messagestore
                         (i,m) => GetUserId(i.User),
                         (i,m) => CreateUserId(i.User)),
                     new DataAccess(
-                        (i, m) => $"p{m.PatientId}",
+                        (i, m) => $"p{i.SendingApplication.Oid}|{m.PatientId}",
                         (i,m) => GetPatientId(patient),
                         (i,m) => CreatePatientId(patient)),
                 ];

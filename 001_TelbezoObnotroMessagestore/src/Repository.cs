@@ -295,7 +295,7 @@ public sealed class Repository : IMessageRepository
             Date = x.Date.ToUniversalTime().ToTimestamp(),
             Event = GetCQMessage(x).CreateContainer(),
             User = new UserInfo { Id = x.User.UserId, FamilyName = x.User.FamilyName, GivenName = x.User.GivenName, Role = x.User.Role },
-            Result = CQResultContainer.Parser.ParseFrom(x.Result)
+            Result = CQResultContainer.Parser.ParseFrom(x.Result ?? [])
         }).ToArray(); 
     }
 

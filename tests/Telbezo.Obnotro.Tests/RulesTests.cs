@@ -59,4 +59,18 @@ public class RulesTests(AppFixture app)
 
         Assert.Equal("Facility Oid must be set", error.Message);
     }
+
+    [Fact]
+    public async Task APatientIdIsKeptApartPerSendingApplication()
+    {
+        var services = await app.Login(AppFixture.Token(1, 101, 1));
+        var session = (await services.GetRequiredService<CQClient>().GetSessionInfo()).AsT0;
+        var other = new SessionInfo(session) { SendingApplication = new Realm { Name = "Other", Oid = "1.2.40.0.34.99.1" } };
+        var ids = services.GetRequiredService<IdProvider>();
+
+        var first = await ids.GetIds(session, new KbsCreateCommand { Patient = new PatientInfo { Id = "601" } });
+        var second = await ids.GetIds(other, new KbsCreateCommand { Patient = new PatientInfo { Id = "601" } });
+
+        Assert.NotEqual(first.Item5, second.Item5);
+    }
 }
