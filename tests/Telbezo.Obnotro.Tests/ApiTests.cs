@@ -48,6 +48,19 @@ public class ApiTests(AppFixture app)
         Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
     }
 
+    [Fact]
+    public async Task AResidentWithoutAMedicationListGetsAnEmptyAnswer()
+    {
+        using var elverio = app.Factory.WithWebHostBuilder(b => b.UseSetting("ObnotroEndpoints:Active", "elverio"));
+        var client = elverio.CreateClient();
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await Token());
+
+        var response = await client.PostAsJsonAsync("/obnotro/api/medications", new { id = "103", ssn = "3456021145" });
+
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        Assert.Empty(await response.Content.ReadAsStringAsync());
+    }
+
     [Theory]
     [InlineData("2342250738", HttpStatusCode.OK)]
     [InlineData("4566010150", HttpStatusCode.BadRequest)] // unknown to the service, which refuses the HL7 A02

@@ -180,9 +180,8 @@ namespace Telbezo.Obnotro.Engine.Elverio
             }
 
             // Only a returned document whose unique id equals the requested documentId counts;
-            // other entries in the response are ignored. If documents is null, this line throws
-            // instead of reporting not found.
-            var container = result?.@return?.documents.Where(x => x.documentUniqueID == documentId)
+            // other entries in the response are ignored.
+            var container = result?.@return?.documents?.Where(x => x.documentUniqueID == documentId)
                 .FirstOrDefault();
             if (container != null && container.document.Length > 0)
             {
@@ -312,9 +311,8 @@ namespace Telbezo.Obnotro.Engine.Elverio
             };
 
             var findResult = await elverioServiceClient.BaseObject.findDocumentsAsync(findRequest);
-            // Only the first medication document in returned order is used. If
-            // documentsMetaInformation is null, this line throws.
-            var first = findResult.@return?.documentsMetaInformation.Where(x => x.classCode?.value == "52471-0")
+            // Only the first medication document in returned order is used.
+            var first = findResult.@return?.documentsMetaInformation?.Where(x => x.classCode?.value == "52471-0")
                 .FirstOrDefault();
             if (first == null)
             {
@@ -323,7 +321,7 @@ namespace Telbezo.Obnotro.Engine.Elverio
                 var codes = findResult.@return?.documentsMetaInformation?.Length > 0
                     ? string.Join("'", findResult.@return.documentsMetaInformation.Select(x => x.classCode?.value ?? "null"))
                     : string.Empty;
-                this.logger.LogDebug("GetMedication: findDocumentsAsync returned {count} entries (codes: {codes})", findResult.@return?.documentsMetaInformation.Length, codes);
+                this.logger.LogDebug("GetMedication: findDocumentsAsync returned {count} entries (codes: {codes})", findResult.@return?.documentsMetaInformation?.Length, codes);
                 // Having no medication document is treated as success with no payload, so callers
                 // must not expect Bytes to be set.
                 return new CQResultContainer { Success = true };
