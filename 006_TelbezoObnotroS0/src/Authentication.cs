@@ -150,7 +150,7 @@ public class DemoTokenHandler(
         using (var cmd = new SqlCommand(sql, c))
         {
             cmd.Parameters.Add(new SqlParameter("@pflegerid", System.Data.SqlDbType.Int) { Value = pflegerId });
-            SqlDataReader? dr = await cmd.ExecuteReaderAsync();
+            using SqlDataReader? dr = await cmd.ExecuteReaderAsync();
             var exists = dr.Read();
             if (!exists)
             {

@@ -16,7 +16,7 @@ public class KickKbsEndStrategy
     /// </summary>
     public async Task Kick(IConfiguration configuration)
     {
-        var serviceProvider = InitDI(configuration);
+        await using var serviceProvider = InitDI(configuration);
         var logger = serviceProvider.GetRequiredService<ILogger<KickKbsEndStrategy>>();
         logger.LogDebug("Starting KickKbsEndStrategy");
 

@@ -233,7 +233,7 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
                         AddCell(rowBuilder, 71, 4, Patient?.GivenName);
                     });
 
-                    AddRow(gridBuilder, 76, "1fr 1fr 1fr", null, rowBuilder =>
+                    AddRow(gridBuilder, 76, "1fr 1fr 1fr 1fr", null, rowBuilder =>
                     {
                         AddCell(rowBuilder, 79, 1, "Nachname");
                         AddCell(rowBuilder, 84, 2, PatientLocal?.FamilyName);
@@ -241,7 +241,7 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
                         AddCell(rowBuilder, 94, 4, Patient?.FamilyName);
                     });
 
-                    AddRow(gridBuilder, 99, "1fr 1fr 1fr", null, rowBuilder =>
+                    AddRow(gridBuilder, 99, "1fr 1fr 1fr 1fr", null, rowBuilder =>
                     {
                         AddCell(rowBuilder, 102, 1, "Versicherungsnummer");
                         AddCell(rowBuilder, 107, 2, PatientLocal?.SocialSecurityNumber);
@@ -249,7 +249,7 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
                         AddCell(rowBuilder, 117, 4, Patient?.SocialSecurityNumber);
                     });
 
-                    AddRow(gridBuilder, 122, "1fr 1fr 1fr", null, rowBuilder =>
+                    AddRow(gridBuilder, 122, "1fr 1fr 1fr 1fr", null, rowBuilder =>
                     {
                         AddCell(rowBuilder, 125, 1, "Geburtsdatum");
                         // Birth dates are compared by ff rather than fd, because fd only covers
@@ -303,11 +303,10 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
                     dialogBuilder.OpenElement(163, "label");
                     dialogBuilder.AddAttribute(164, "style", "text-align: center;");
                     dialogBuilder.AddMarkupContent(165, "Die Bestätigung der Stammdaten von ");
-                    // The name comes from PatientLocal after fd has run, so a matching name may
-                    // show as "✓" here.
-                    dialogBuilder.AddContent(166, PatientLocal?.FamilyName);
+                    // The name comes from Patient, which fd never marks, so it shows as text.
+                    dialogBuilder.AddContent(166, Patient?.FamilyName);
                     dialogBuilder.AddContent(167, " ");
-                    dialogBuilder.AddContent(168, PatientLocal?.GivenName);
+                    dialogBuilder.AddContent(168, Patient?.GivenName);
                     dialogBuilder.AddContent(169, " war erfolgreich.");
                     dialogBuilder.CloseElement();
                     dialogBuilder.CloseElement();
@@ -320,9 +319,9 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
                     dialogBuilder.OpenElement(173, "label");
                     dialogBuilder.AddAttribute(174, "style", "text-align: center;");
                     dialogBuilder.AddMarkupContent(175, "Die Bestätigung der Stammdaten von ");
-                    dialogBuilder.AddContent(176, PatientLocal?.FamilyName);
+                    dialogBuilder.AddContent(176, Patient?.FamilyName);
                     dialogBuilder.AddContent(177, " ");
-                    dialogBuilder.AddContent(178, PatientLocal?.GivenName);
+                    dialogBuilder.AddContent(178, Patient?.GivenName);
                     dialogBuilder.AddContent(179, " war nicht erfolgreich.");
                     dialogBuilder.CloseElement();
                     dialogBuilder.AddMarkupContent(181, "<label style=\"text-align: center;\">Bitte ändern Sie die Unterschiede in Telbezo und versuchen Sie es erneut!</label>");

@@ -128,11 +128,12 @@ public class KbsView : ComponentBase
         ToastService?.ShowInfo("Kontaktbestätigung wird erstellt ...");
 
         var result = await CqClient.Execute<KbsCreateCommand>();
-        // On failure KbsState stays null and the info toast is not cleared, so the content stays
-        // hidden until a reload succeeds.
+        // On failure the info toast is cleared and the status is loaded again.
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
+            ToastService?.ClearInfoToasts(true);
+            await loadKbsInfo();
             return;
         }
         // Here the toast is cleared before the reload. In the opt-out and reset handlers it is
@@ -142,8 +143,8 @@ public class KbsView : ComponentBase
     }
 
     /// <summary>
-    /// Hides the whole page behind the loading indicator while the query runs. On failure
-    /// LoadedInfo stays false and the indicator remains.
+    /// Hides the whole page behind the loading indicator while the query runs; on failure the page
+    /// comes back with the error dialog.
     /// </summary>
     private async Task optOutStatus()
     {
@@ -151,6 +152,7 @@ public class KbsView : ComponentBase
         var result = await CqClient.Query<PapOptOutStatusQuery, OptOutStatus>();
         if (result.IsT1)
         {
+            LoadedInfo = true;
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
             return;
         }
@@ -171,6 +173,7 @@ public class KbsView : ComponentBase
         var result = await CqClient.Query<KbsListQuery, string>();
         if (result.IsT1)
         {
+            LoadedInfo = true;
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
             return;
         }
@@ -190,6 +193,8 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
+            ToastService?.ClearInfoToasts(true);
+            await loadKbsInfo();
             return;
         }
         ToastService?.ClearInfoToasts(true);
@@ -206,6 +211,8 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
+            ToastService?.ClearInfoToasts(true);
+            await loadKbsInfo();
             return;
         }
         await loadKbsInfo();
@@ -223,6 +230,8 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
+            ToastService?.ClearInfoToasts(true);
+            await loadKbsInfo();
             return;
         }
         await loadKbsInfo();
@@ -243,6 +252,8 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
+            ToastService?.ClearInfoToasts(true);
+            await loadKbsInfo();
             return;
         }
         await loadKbsInfo();
@@ -260,6 +271,8 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
+            ToastService?.ClearInfoToasts(true);
+            await loadKbsInfo();
             return;
         }
         await loadKbsInfo();
@@ -277,6 +290,8 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
+            ToastService?.ClearInfoToasts(true);
+            await loadKbsInfo();
             return;
         }
         await loadKbsInfo();

@@ -85,14 +85,15 @@ public partial class Index
         get => _tab;
         set
         {
-            // Only a real change to tab-2 builds a preview; SetPreview setting tab-2 itself is
-            // then a no-op here, avoiding a second build.
+            // Only a real change to tab-2 builds a preview; SetPreview sets _tab itself, so it
+            // starts no second build. The page renders again once the preview URL is set, and a
+            // failure goes to the renderer.
             if (_tab != value)
             {
                 _tab = value;
                 if (_tab == "tab-2")
                 {
-                    SetPreview();
+                    SetPreview().ContinueWith(x => x.IsFaulted ? InvokeAsync(() => DispatchExceptionAsync(x.Exception!.GetBaseException())) : InvokeAsync(StateHasChanged));
                 }
             }
         }
@@ -194,7 +195,7 @@ public partial class Index
             return;
         }
         DocUrl = $"{NavigationManager!.GetHttpsBaseUri()}documents/{guid}";
-        Tab = "tab-2";
+        _tab = "tab-2";
 
     }
 

@@ -40,6 +40,8 @@ public partial class Index
             SetStatus().ContinueWith(x =>
             {
                 InvokeAsync(StateHasChanged);
+                // A failure goes to the renderer, as it does where the static page loads the status.
+                if (x.IsFaulted) InvokeAsync(() => DispatchExceptionAsync(x.Exception!.GetBaseException()));
                 return;
             });
         }
