@@ -3,6 +3,9 @@ using System.Text;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.DependencyInjection;
+using System.Xml;
+using Telbezo.Obnotro.Cda;
+using Telbezo.Obnotro.Cda.DataProvider;
 using Telbezo.Obnotro.Cda.Model;
 using Telbezo.Obnotro.Cda.Validators;
 using Telbezo.Obnotro.Messages;
@@ -64,6 +67,28 @@ public class DocumentsTests(AppFixture app)
         var html = Encoding.UTF8.GetString(services.GetRequiredService<IMemoryCache>().Get<byte[]>($"d{key}"));
         Assert.Contains("Geht mit Rollator &lt;selbständig&gt; &amp; sicher", html);
         Assert.Contains("Maier", html);
+    }
+
+    [Fact]
+    public async Task ATransferNoteReadsBackFromACdaWithZonelessTimes()
+    {
+        var services = await app.Login(AppFixture.Token(1, 101, 5));
+        var note = (await services.GetRequiredService<TransferNoteService>().GetNurseTransferNoteAsync("")).AsT0;
+        note = note with { Patient = note.Patient with { AdmissionFrom = new DateTime(2024, 1, 1, 12, 0, 0), AdmissionTo = new DateTime(2024, 2, 1, 8, 30, 0) } };
+        var cda = new XmlDocument();
+        cda.LoadXml(new NurseTransferNoteCdaBuilder().Build(note));
+        var ns = new XmlNamespaceManager(cda.NameTable);
+        ns.AddNamespace("cda", "urn:hl7-org:v3");
+        // Times without a zone, a document time of date precision and an id without a version.
+        cda.SelectSingleNode("//cda:encompassingEncounter/cda:effectiveTime/cda:low/@value", ns).Value = "20240101120000";
+        cda.SelectSingleNode("//cda:encompassingEncounter/cda:effectiveTime/cda:high/@value", ns).Value = "20240201083000";
+        cda.SelectSingleNode("/cda:ClinicalDocument/cda:effectiveTime/@value", ns).Value = "20240201";
+        cda.SelectSingleNode("/cda:ClinicalDocument/cda:id/@extension", ns).Value = "N42";
+
+        var read = await new NurseTransferNoteCdaProvider(cda).Get(0, 0);
+
+        Assert.Equal((new DateTime(2024, 1, 1, 12, 0, 0), new DateTime(2024, 2, 1, 8, 30, 0)), (read.Patient.AdmissionFrom, read.Patient.AdmissionTo));
+        Assert.Equal("N42", read.Document.Id);
     }
 
     [Fact]

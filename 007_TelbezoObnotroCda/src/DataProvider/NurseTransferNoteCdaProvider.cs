@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -56,15 +57,14 @@ public class NurseTransferNoteCdaProvider : INurseTransferNoteDataProvider
 
         DateTime dateDocument;
 
-        // The range [..14] throws when the effectiveTime value is shorter than 14 characters; a
-        // missing value passes null and TryParseExact fails. A failed parse leaves dateDocument at
-        // DateTime.MinValue, and the result is not checked.
-        DateTime.TryParseExact(transferTime?[..14], "yyyyMMddHHmmss", DateTimeFormatInfo.CurrentInfo, DateTimeStyles.AssumeLocal, out dateDocument);
+        // A value shorter than 14 characters, or a missing one, passes null and TryParseExact
+        // fails. A failed parse leaves dateDocument at DateTime.MinValue, and the result is not
+        // checked.
+        DateTime.TryParseExact(transferTime is { Length: >= 14 } ? transferTime[..14] : null, "yyyyMMddHHmmss", DateTimeFormatInfo.CurrentInfo, DateTimeStyles.AssumeLocal, out dateDocument);
 
-        // The id extension must contain a '.'; without one, Split yields a single element and
-        // index [1] throws. Only the first two dot-separated parts are kept, so "A.B.C" becomes
-        // "A" and "B".
-        return new Document(documentId.Split('.')[0], documentId.Split('.')[1], dateDocument);
+        // Without a '.' in the id extension the version is empty. Only the first two dot-separated
+        // parts are kept, so "A.B.C" becomes "A" and "B".
+        return new Document(documentId.Split('.')[0], documentId.Split('.').ElementAtOrDefault(1) ?? string.Empty, dateDocument);
     }
 
     private Organization ReadOrganization()
@@ -129,19 +129,18 @@ public class NurseTransferNoteCdaProvider : INurseTransferNoteDataProvider
 
         var admissionDate = this._cda.SelectSingleNode("//cda:encompassingEncounter/cda:effectiveTime/cda:low/@value", this._ns)?.Value;
 
-        // The check is strictly greater than 14, so a value of exactly 14 digits such as
-        // "20240101120000" is skipped and the admission date stays MinValue; only longer values,
-        // for example with a timezone suffix, are parsed.
-        if (admissionDate?.Length > 14)
+        // Values of at least 14 characters are parsed, with or without a timezone suffix; shorter
+        // ones leave the admission date at MinValue.
+        if (admissionDate?.Length >= 14)
         {
             dateAdmission = DateTime.TryParseExact(admissionDate[..14], "yyyyMMddHHmmss", DateTimeFormatInfo.CurrentInfo, DateTimeStyles.AssumeLocal, out var date) ? date : DateTime.MinValue;
         }
 
         DateTime? dateTransfer = null;
 
-        // Same rule as the admission date: only values longer than 14 characters are parsed, and a
+        // Same rule as the admission date: only values of at least 14 characters are parsed, and a
         // failed parse leaves the transfer date null rather than MinValue.
-        if (this._cda.SelectSingleNode("//cda:encompassingEncounter/cda:effectiveTime/cda:high/@value", this._ns)?.Value is { Length: > 14 } transferDate)
+        if (this._cda.SelectSingleNode("//cda:encompassingEncounter/cda:effectiveTime/cda:high/@value", this._ns)?.Value is { Length: >= 14 } transferDate)
         {
             dateTransfer = DateTime.TryParseExact(transferDate[..14], "yyyyMMddHHmmss", DateTimeFormatInfo.CurrentInfo, DateTimeStyles.AssumeLocal, out var date) ? date : null;
         }
