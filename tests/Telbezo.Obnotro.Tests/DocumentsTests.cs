@@ -36,6 +36,11 @@ public class DocumentsTests(AppFixture app)
         var letter = documents.Single(x => x.Title == "Entlassungsbrief");
         var html = await second.Query<GetDocumentQuery, byte[]>(q => { q.UniqueId = letter.UniqueId; q.MimeType = "text/html"; });
         Assert.Contains("<h1>Entlassungsbrief</h1>", Encoding.UTF8.GetString(html.AsT0));
+
+        // The stored query keeps no patient data.
+        var logged = (await second.Query<GetLogsQuery, CQLogEntry[]>(q => q.IncludeFailed = true)).AsT0.Where(x => x.Event.EntryCase == CQContainer.EntryOneofCase.GetDocument).ToList();
+        Assert.NotEmpty(logged);
+        Assert.All(logged, x => Assert.Null(x.Event.GetDocument.Patient));
     }
 
     [Fact]

@@ -109,7 +109,7 @@ namespace Telbezo.Obnotro.Engine
                                             .Attribute("value")?.Value;
 
                         // omit timezone
-                        if (date!.Length > 12)
+                        if (date?.Length > 12)
                             date = date.Substring(0, 12);
 
                         // retrieve title

@@ -131,10 +131,10 @@ namespace Telbezo.Obnotro.Hl7
             return new PipeParser().Parse(sb.ToString());
         }
         /// <summary>
-        /// Appends the local UTC offset as hhmm; e.g. UTC+2 gives "20240101120000+0200". The sign
-        /// is always "+", so negative offsets do not appear as "-".
+        /// Appends the local UTC offset as hhmm with its sign; e.g. UTC+2 gives
+        /// "20240101120000+0200" and UTC-5 "20240101120000-0500".
         /// </summary>
-        private string FormatDate(DateTime date) => $"{date.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture)}+{TimeZoneInfo.Local.GetUtcOffset(date).ToString("hhmm")}";
+        private string FormatDate(DateTime date) => $"{date.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture)}{(TimeZoneInfo.Local.GetUtcOffset(date) < TimeSpan.Zero ? "-" : "+")}{TimeZoneInfo.Local.GetUtcOffset(date).ToString("hhmm")}";
 
         /// <summary>
         /// Gives a component in name^oid^ISO form; when nested inside a component, callers swap ^

@@ -41,7 +41,7 @@ namespace Telbezo.Obnotro.Messages
         /// <inheritdoc />
         public ICQMessage ClearSensibleData()
         {
-            return Clone();
+            return this.CloneWithoutPatient();
         }
     }
 }

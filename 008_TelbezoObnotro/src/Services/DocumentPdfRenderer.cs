@@ -87,8 +87,8 @@ namespace Telbezo.Obnotro.Services
                 }
                 catch (Exception ex)
                 {
-                    // If starting the process fails, the method returns before the File.Delete
-                    // calls, so both temp files stay on disk.
+                    File.Delete(tempFile);
+                    File.Delete(tempFile2.FullName);
                     return new ErrorResponse(ex.Message);
                 }
 
