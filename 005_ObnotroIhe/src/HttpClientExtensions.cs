@@ -32,7 +32,6 @@ public static class HttpClientExtensions
             // The body is read here so the server's fault text ends up in the error message.
             var contentString = await responseMessage.Content.ReadAsStringAsync(cancellationToken);
             logger?.LogDebug("HttpClientExtensions: got {content}", contentString);
-            responseMessage.Dispose();
             return new ErrorResponse($"Status: {responseMessage.StatusCode}: {contentString}");
         }
 

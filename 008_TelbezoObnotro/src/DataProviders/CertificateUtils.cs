@@ -20,7 +20,7 @@ namespace Telbezo.Obnotro.DataProviders
             // key file
             try
             {
-                var exporteablePrivateKey = cert.HasPrivateKey ? cert.Export(X509ContentType.Pfx, "test") : [];
+                var exporteablePrivateKey = cert.Export(X509ContentType.Pfx, "test");
                 sb.AppendLine($"private key: {(exporteablePrivateKey.Length == 0 ? "??" : "OK (exportable)")}");
             }
             catch

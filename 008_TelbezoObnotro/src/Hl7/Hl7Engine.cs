@@ -101,7 +101,7 @@ namespace Telbezo.Obnotro.Hl7
                 // message.
                 response = (await conn.Send<IMessage>(msg)).Message;
                 _logger.LogDebug(message: "hl7 msg sended");
-                var s = response == null ? string.Empty : pp.Encode(response);
+                var s = pp.Encode(response);
                 _logger.LogDebug(s);
             }
             catch (Exception ex)
