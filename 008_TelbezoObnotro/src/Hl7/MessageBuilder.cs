@@ -134,7 +134,11 @@ namespace Telbezo.Obnotro.Hl7
         /// Appends the local UTC offset as hhmm with its sign; e.g. UTC+2 gives
         /// "20240101120000+0200" and UTC-5 "20240101120000-0500".
         /// </summary>
-        private string FormatDate(DateTime date) => $"{date.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture)}{(TimeZoneInfo.Local.GetUtcOffset(date) < TimeSpan.Zero ? "-" : "+")}{TimeZoneInfo.Local.GetUtcOffset(date).ToString("hhmm")}";
+        private string FormatDate(DateTime date)
+        {
+            var offset = TimeZoneInfo.Local.GetUtcOffset(date);
+            return $"{date.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture)}{(offset < TimeSpan.Zero ? "-" : "+")}{offset.ToString("hhmm")}";
+        }
 
         /// <summary>
         /// Gives a component in name^oid^ISO form; when nested inside a component, callers swap ^

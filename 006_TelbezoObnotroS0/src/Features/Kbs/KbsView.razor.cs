@@ -128,13 +128,10 @@ public class KbsView : ComponentBase
         ToastService?.ShowInfo("Kontaktbestätigung wird erstellt ...");
 
         var result = await CqClient.Execute<KbsCreateCommand>();
-        // On failure the info toast is cleared and the status is loaded again.
+        // On failure too, the info toast is cleared and the status is loaded again.
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
-            ToastService?.ClearInfoToasts(true);
-            await loadKbsInfo();
-            return;
         }
         // Here the toast is cleared before the reload. In the opt-out and reset handlers it is
         // cleared after the reload.
@@ -193,9 +190,6 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
-            ToastService?.ClearInfoToasts(true);
-            await loadKbsInfo();
-            return;
         }
         ToastService?.ClearInfoToasts(true);
         await loadKbsInfo();
@@ -211,9 +205,6 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
-            ToastService?.ClearInfoToasts(true);
-            await loadKbsInfo();
-            return;
         }
         await loadKbsInfo();
 
@@ -230,9 +221,6 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
-            ToastService?.ClearInfoToasts(true);
-            await loadKbsInfo();
-            return;
         }
         await loadKbsInfo();
 
@@ -252,9 +240,6 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
-            ToastService?.ClearInfoToasts(true);
-            await loadKbsInfo();
-            return;
         }
         await loadKbsInfo();
 
@@ -271,9 +256,6 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
-            ToastService?.ClearInfoToasts(true);
-            await loadKbsInfo();
-            return;
         }
         await loadKbsInfo();
 
@@ -290,9 +272,6 @@ public class KbsView : ComponentBase
         if (result.IsT1)
         {
             _ = DialogService?.ShowErrorAsync(result.AsT1.Text ?? "", "Fehler:");
-            ToastService?.ClearInfoToasts(true);
-            await loadKbsInfo();
-            return;
         }
         await loadKbsInfo();
 
