@@ -16,6 +16,6 @@ bash stubs/wait-for-port.sh 14330 5080 2575
 
 # The app serves https (its pages link over https); the development certificate stands in.
 dotnet dev-certs https > /dev/null 2>&1 || true
-dotnet run --project 006_TelbezoObnotroS0 --no-build -- migrate
+dotnet run --project Telbezo.Obnotro.S0 --no-build -- migrate
 echo "Program: https://127.0.0.1:5000/obnotro/  (see README.md for login URLs)"
-dotnet run --project 006_TelbezoObnotroS0 --no-build -- "$@"
+dotnet run --project Telbezo.Obnotro.S0 --no-build -- "$@"

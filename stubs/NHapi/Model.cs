@@ -1,5 +1,5 @@
 // Typed messages, segments and data types of the nHapi stand-in (see NHapi.cs): only what
-// 008_TelbezoObnotro/src/Hl7 reads. Every accessor reads the generic fields of its segment at the
+// Telbezo.Obnotro/src/Hl7 reads. Every accessor reads the generic fields of its segment at the
 // HL7 position named in its comment. Versions 2.5.1 to 2.8.1 reuse the 2.5 data type classes.
 using NHapi.Base.Model;
 

@@ -1,5 +1,5 @@
 // Stand-in for the nHapi packages (NHapi.Base and NHapi.Model.V21 … V281), which are not served
-// here. It holds only the types and members that 008_TelbezoObnotro/src/Hl7 calls, written from
+// here. It holds only the types and members that Telbezo.Obnotro/src/Hl7 calls, written from
 // those callers. The PipeParser really parses and encodes HL7 v2 ER7 text: a message keeps its
 // segments generically (fields → repetitions → components → subcomponents, each kept as the raw
 // escaped text, so Encode gives the parsed text back), and the typed accessors (MSA, ERR, PID …,

@@ -1,6 +1,6 @@
 // Stand-in for the ELVERIO middleware's consumer service (ConsumerAdaptorService, SOAP 1.1), which
-// the elverio engine (003_Telbezo, ElverioObnotroAdaptor) calls through the WCF client of
-// 010_TelbezoObnotroElverioService. It answers the four operations that engine calls, findPatient,
+// the elverio engine (Telbezo.Obnotro.Engine.Elverio, ElverioObnotroAdaptor) calls through the WCF client of
+// Telbezo.Obnotro.Elverio.Service. It answers the four operations that engine calls, findPatient,
 // findAll, findDocuments and retrieveDocuments, from the sample residents and their CDA files
 // (SampleData), in the element names, namespaces and order the client's XmlSerializer reads.
 // It is not the real service: no certificate, no access rules, no folders, no external domains.

@@ -1,5 +1,5 @@
 // Stand-in for the HL7 v2 receiver of the ELVERIO middleware, to which the elverio engine's
-// Hl7Engine (008_TelbezoObnotro/src/Hl7) sends the contact-confirmation messages: ADT^A01 (create),
+// Hl7Engine (Telbezo.Obnotro/src/Hl7) sends the contact-confirmation messages: ADT^A01 (create),
 // ADT^A02 (delegate to another provider), ADT^A03 (end) and ADT^A11 (cancel, ADT_A09 structure).
 // A TCP listener on 127.0.0.1 with MLLP framing (0x0B message 0x1C 0x0D); it parses each ER7
 // message itself, checks the patient against the sample residents (PID-3: social security number

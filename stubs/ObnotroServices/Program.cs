@@ -1,7 +1,7 @@
 // Stand-in for the outside services the program talks to, for local runs and tests: the national
 // health record and e-card endpoints (IHE), the Elverio consumer service, the HL7 MLLP receiver and
 // the sign-in service the API trusts. It answers from the sample residents in SampleData.cs and the
-// demo documents and medication lists of 006_TelbezoObnotroS0/demo, and keeps the
+// demo documents and medication lists of Telbezo.Obnotro.S0/demo, and keeps the
 // contact-confirmation state in memory. It is not any of the real services.
 using ObnotroServices;
 

@@ -1,5 +1,5 @@
 // Stand-in sample data: the care home's residents (with their opt-out status for the PAP stand-in),
-// their documents and medication lists (006_TelbezoObnotroS0/demo) and the contact state.
+// their documents and medication lists (Telbezo.Obnotro.S0/demo) and the contact state.
 using System.Collections.Concurrent;
 
 namespace ObnotroServices;
@@ -36,7 +36,7 @@ public class SampleData
 
     public SampleData(IConfiguration configuration, IWebHostEnvironment environment)
     {
-        var demo = Path.Combine(environment.ContentRootPath, "..", "..", "006_TelbezoObnotroS0", "demo");
+        var demo = Path.Combine(environment.ContentRootPath, "..", "..", "Telbezo.Obnotro.S0", "demo");
         DocumentFolder = Path.GetFullPath(configuration["documents"] ?? Path.Combine(demo, "documents"));
         MedicationFolder = Path.GetFullPath(configuration["medications"] ?? Path.Combine(demo, "medications"));
     }

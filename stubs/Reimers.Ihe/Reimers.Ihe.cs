@@ -1,5 +1,5 @@
 // Stand-in for the Reimers.Ihe packages (Reimers.Ihe.Abstractions and Reimers.Ihe.Communication),
-// which are not served here. It holds only what 008_TelbezoObnotro/src/Hl7/Hl7Engine.cs calls,
+// which are not served here. It holds only what Telbezo.Obnotro/src/Hl7/Hl7Engine.cs calls,
 // written from that caller: IHostConnection and an MLLP client, MllpClient2, that connects over
 // TCP (TLS when client certificates are given), sends one ER7 message per Send framed as
 // 0x0B <message> 0x1C 0x0D, reads the framed answer, parses it with the given PipeParser and

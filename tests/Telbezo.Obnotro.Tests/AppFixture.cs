@@ -27,8 +27,8 @@ public sealed class AppFixture : IAsyncLifetime
         {
             ["ConnectionStrings:Messagestore"] = $"Server=127.0.0.1,14330;Initial Catalog=Messagestore_{DateTime.UtcNow:yyyyMMddHHmmss}_{Environment.ProcessId};User Id=sa;Password=sa;Encrypt=False;TrustServerCertificate=True",
             ["ObnotroEndpoints:Active"] = "demo",
-            ["ObnotroEndpoints:Demo:DocumentPath"] = Path.Combine(Root, "006_TelbezoObnotroS0", "demo", "documents"),
-            ["ObnotroEndpoints:Demo:MedicationPath"] = Path.Combine(Root, "006_TelbezoObnotroS0", "demo", "medications"),
+            ["ObnotroEndpoints:Demo:DocumentPath"] = Path.Combine(Root, "Telbezo.Obnotro.S0", "demo", "documents"),
+            ["ObnotroEndpoints:Demo:MedicationPath"] = Path.Combine(Root, "Telbezo.Obnotro.S0", "demo", "medications"),
         };
         // The program reads its settings while it builds the host, so they are handed on as
         // environment variables, which it reads like appsettings.json.
@@ -36,7 +36,7 @@ public sealed class AppFixture : IAsyncLifetime
             Environment.SetEnvironmentVariable(key.Replace(":", "__"), value);
 
         Configuration = new ConfigurationBuilder()
-            .AddJsonFile(Path.Combine(Root, "006_TelbezoObnotroS0", "appsettings.json"))
+            .AddJsonFile(Path.Combine(Root, "Telbezo.Obnotro.S0", "appsettings.json"))
             .AddInMemoryCollection(settings)
             .Build();
     }
