@@ -3,6 +3,7 @@ using Microsoft.Extensions.Logging;
 using System;
 using System.Threading.Tasks;
 using System.Xml;
+using Obnotro.Ihe;
 using Telbezo.Obnotro.Model;
 
 namespace Telbezo.Obnotro.Engine
@@ -28,11 +29,11 @@ namespace Telbezo.Obnotro.Engine
 			this._lock = new AsyncLock();
 		}
 
-		public async Task<global::Obnotro.Ihe.ValueOrError<string>> Get(SessionInfo session)
+		public async Task<ValueOrError<string>> Get(SessionInfo session)
 		{
 			var assertion = await FromCache(session);
 			if (!string.IsNullOrEmpty(assertion))
-				return global::Obnotro.Ihe.ValueOrError<string>.FromT0(assertion);
+				return ValueOrError<string>.FromT0(assertion);
 
 			// A new provider instance is created for every cache miss.
 			var result = await assertionProviderFactory().Get(session);
@@ -51,8 +52,8 @@ namespace Telbezo.Obnotro.Engine
 			{
 				var doc = new XmlDocument();
 				doc.LoadXml(assertion);
-				var valid = doc.GetElementsByTagName("Conditions", "urn:oasis:names:tc:SAML:2.0:assertion")?.Item(0);
-				var notOnOrAfter = valid?.Attributes?["NotOnOrAfter"]?.Value;
+				var conditions = doc.GetElementsByTagName("Conditions", "urn:oasis:names:tc:SAML:2.0:assertion")?.Item(0);
+				var notOnOrAfter = conditions?.Attributes?["NotOnOrAfter"]?.Value;
 				// Without a parsable NotOnOrAfter the assertion is returned but not cached, so the
 				// next call fetches again.
 				if (!DateTime.TryParse(notOnOrAfter, out var date))
@@ -72,11 +73,11 @@ namespace Telbezo.Obnotro.Engine
 			using (await _lock.LockAsync())
 			{
 				var key = Ihe.CacheKeys.GetAssertionKey(session.GetSessionKey(), GetType());
-				if (_cache.TryGetValue<(string assertion, DateTime ok)>(key, out var assertion))
+				if (_cache.TryGetValue<(string assertion, DateTime validUntil)>(key, out var assertion))
 				{
 					// Entries within one minute of expiry count as misses, so a fetch happens
 					// before the assertion lapses.
-					if (assertion.ok > DateTime.Now.AddMinutes(1))
+					if (assertion.validUntil > DateTime.Now.AddMinutes(1))
 					{
 						return assertion.assertion;
 					}
