@@ -21,7 +21,7 @@ namespace Telbezo.Obnotro.Engine
 
 		public DocumentMetadata GetMetadata(string documentId)
 		{
-			var key = CacheKeys.GetDocumentMetadateKey(documentId);
+			var key = CacheKeys.GetDocumentMetadataKey(documentId);
 			if (_cache.TryGetValue(key, out var item))
 			{
 				// An entry of another type under this key is treated as not cached.
@@ -42,9 +42,9 @@ namespace Telbezo.Obnotro.Engine
 		{
 			_logger?.LogDebug("adding DocumentMetadata to cache {id}", documentMetadata.DocumentUniqueId);
 
-			var key = CacheKeys.GetDocumentMetadateKey(documentMetadata.DocumentUniqueId);
+			var key = CacheKeys.GetDocumentMetadataKey(documentMetadata.DocumentUniqueId);
 			// Setting an id again replaces the entry and restarts its five minutes.
-			_cache.Set(key, documentMetadata, System.TimeSpan.FromMinutes(5));
+			_cache.Set(key, documentMetadata, TimeSpan.FromMinutes(5));
 		}
 
 		public void Set(DocumentMetadata[] infos)

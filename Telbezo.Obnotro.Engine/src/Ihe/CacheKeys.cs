@@ -16,7 +16,7 @@ namespace Telbezo.Obnotro.Engine.Ihe
             return "p" + type.Name + ssn;
         }
 
-        internal static string GetDocumentMetadateKey(string id)
+        internal static string GetDocumentMetadataKey(string id)
         {
             return "dm" + id;
         }
