@@ -266,7 +266,7 @@ public class IheObnotroAdaptor : IObnotroAdaptor
             };
         }
 
-        var by = Encoding.UTF8.GetBytes(result.Value);
+        var xmlBytes = Encoding.UTF8.GetBytes(result.Value);
 
         var now = DateTime.Today;
         // Writes the raw medication XML to the feature log, but only on dates before April 2026. A
@@ -274,11 +274,11 @@ public class IheObnotroAdaptor : IObnotroAdaptor
         if (now.Year == 2026
             && now.Month < 4
             && documentId == MediId
-            && by != null)
+            && xmlBytes != null)
         {
             try
             {
-                _featureLogger.Log(MediId, Encoding.UTF8.GetString(by));
+                _featureLogger.Log(MediId, Encoding.UTF8.GetString(xmlBytes));
             }
             catch (Exception e)
             {
@@ -288,7 +288,7 @@ public class IheObnotroAdaptor : IObnotroAdaptor
         
         // The source format comes from the retrieved metadata, and the caller's mimeType is the
         // target format.
-        var transformResult = await _transformer.Transform(by!, metadata.MimeType, mimeType);
+        var transformResult = await _transformer.Transform(xmlBytes!, metadata.MimeType, mimeType);
         if (transformResult.IsError)
         {
             return new CQResultContainer
