@@ -24,35 +24,34 @@ class IdentityAssertionProvider : IIdentityAssertionProvider
     {
         using var client = _httpClientFactory.CreateClient("ihe");
 
-        var goOrError = _settings.Gino;
-        if (goOrError == null) return new ErrorResponse() { Text = "No Gino settings" };
+        var gino = _settings.Gino;
+        if (gino == null) return new ErrorResponse() { Text = "No Gino settings" };
 
-        var gOrError = await client.GetCardType(goOrError);
-        if (gOrError.IsError) return gOrError.Error!;
+        var cardTypeOrError = await client.GetCardType(gino);
+        if (cardTypeOrError.IsError) return cardTypeOrError.Error!;
         // Any card type other than oCard is rejected before a token is requested; the message asks
         // for the oCard to be inserted.
-        if (gOrError.Value != global::Obnotro.Ihe.Svc.Gino.Model.CardType.oCard) return new ErrorResponse(){Text = "Bitte oCard stecken!"};
+        if (cardTypeOrError.Value != global::Obnotro.Ihe.Svc.Gino.Model.CardType.oCard) return new ErrorResponse(){Text = "Bitte oCard stecken!"};
 
-        var tOrError = await client.GetOCardToken(goOrError);
-        if (tOrError.IsError) return tOrError.Error!;
-        var token = tOrError.Value!;
+        var tokenOrError = await client.GetOCardToken(gino);
+        if (tokenOrError.IsError) return tokenOrError.Error!;
+        var token = tokenOrError.Value!;
 
         // Null checks matter only if binding sets a section to null, since both properties start
         // as new instances.
-        var ginsOrError = _settings.Gins;
-        if (ginsOrError == null) return new ErrorResponse() { Text = "No Gins settings" };
+        var gins = _settings.Gins;
+        if (gins == null) return new ErrorResponse() { Text = "No Gins settings" };
 
-        var dialogDataOrError =  await client.GetDialogData(ginsOrError, token.Value!);
+        var dialogDataOrError =  await client.GetDialogData(gins, token.Value!);
         if (dialogDataOrError.IsError) return dialogDataOrError.Error!;
-        var dialogData = dialogDataOrError;
 
         var user = new AuthUser() { Givenname = session.User.GivenName, Surname = session.User.FamilyName };
-        var setUserOrError = await client.SetUser(ginsOrError, dialogData.Value!, user, _settings.Gins.ObnotroRolle);
+        var setUserOrError = await client.SetUser(gins, dialogDataOrError.Value!, user, _settings.Gins.ObnotroRolle);
         if (setUserOrError.IsError) return setUserOrError.Error!;
 
         // The same dialog and user sent to SetUser are reused here, together with the token's
         // Vpnr.
-        var identOrError = await client.GetIdentityAssertion(ginsOrError, dialogData.Value!, user, token.Vpnr);
+        var identOrError = await client.GetIdentityAssertion(gins, dialogDataOrError.Value!, user, token.Vpnr);
         if (identOrError.IsError) return identOrError.Error!;
         return identOrError.Value!;
     }
