@@ -31,7 +31,6 @@ class HcpAssertionProvider : IHcpAssertionProvider
         // Disposing a factory-created client leaves the pooled handler alive, so one client per
         // call is fine.
         using var client = _httpClientFactory.CreateClient("ihe");
-        var hcpOrError = await client.GetHCPAssertion(_settings.Gins.Ets, identityOrError.Value!, _settings.Gins.ObnotroRolle);
-        return hcpOrError;
+        return await client.GetHCPAssertion(_settings.Gins.Ets, identityOrError.Value!, _settings.Gins.ObnotroRolle);
     }
 }
