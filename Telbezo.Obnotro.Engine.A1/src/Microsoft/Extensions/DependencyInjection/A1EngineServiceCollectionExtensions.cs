@@ -37,7 +37,7 @@ namespace Microsoft.Extensions.DependencyInjection
         /// <summary>
         /// Binds the settings once at startup, so later configuration changes are not seen.
         /// </summary>
-        public static IServiceCollection AddA1(this IServiceCollection services, Microsoft.Extensions.Configuration.IConfiguration configuration, ILogger? logger)
+        public static IServiceCollection AddA1(this IServiceCollection services, IConfiguration configuration, ILogger? logger)
         {
             if (logger != null)
                 logger.LogInformation("Adding A1 Engine...");
@@ -56,8 +56,7 @@ namespace Microsoft.Extensions.DependencyInjection
             // The session argument is ignored; every session gets the same endpoints.
             services.AddTransient<Func<SessionInfo, IIheEndpoints>>(sp => (_) =>
             {
-                var endpoints = new A1Endpoints(config);
-                return endpoints;
+                return new A1Endpoints(config);
             });
             services.AddTransient<IObnotroAdaptor, IheObnotroAdaptor>();
 

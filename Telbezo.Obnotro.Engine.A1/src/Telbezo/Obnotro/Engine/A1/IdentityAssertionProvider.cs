@@ -40,7 +40,7 @@ internal class IdentityAssertionProvider : IIdentityAssertionProvider
             X509Certificate2 cert = _settings.Certificate.GetCertificate2(true);
             // The session user's names, joined by one space, become the asserted user name.
             string user = session.User.GivenName + " " + session.User.FamilyName;
-            global::Obnotro.Ihe.ObnotroRolle role = _settings.ObnotroRolle;
+            ObnotroRolle role = _settings.ObnotroRolle;
             string organizationOID = "99-101";
             // The organisation identifier is fixed and does not come from configuration.
             return await client.GetIdentityAssertion(idpCert, cert, user, role, organizationOID,

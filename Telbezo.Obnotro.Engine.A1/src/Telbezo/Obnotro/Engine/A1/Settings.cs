@@ -34,6 +34,6 @@ namespace Telbezo.Obnotro.Engine.A1
                                                    ObnotroRolle = ObnotroRolle
                                                };
         
-        public Telbezo.Obnotro.DataProviders.CertConfig Certificate { get; set; } = new CertConfig();
+        public CertConfig Certificate { get; set; } = new CertConfig();
     }
 }
