@@ -48,24 +48,24 @@ internal class EImpfAssertionProvider : IEImpfAssertionProvider
         
         // The fixed 103 selects the context passed to the ETS exchange; changing it changes which
         // assertion is issued.
-        ValueOrError<string> geiResponse = await client.GetContextAssertion(
+        ValueOrError<string> eImpfResponse = await client.GetContextAssertion(
             _settings.Ets,
             samlResponse.Value,
             103);
 
-        if (geiResponse.IsError)
+        if (eImpfResponse.IsError)
         {
-            logger.LogWarning("GetEImpfAssertion: {error}", geiResponse.Error);
-            return geiResponse.Error;
+            logger.LogWarning("GetEImpfAssertion: {error}", eImpfResponse.Error);
+            return eImpfResponse.Error;
         }
 
-        if (string.IsNullOrEmpty(geiResponse.Value))
+        if (string.IsNullOrEmpty(eImpfResponse.Value))
         {
             logger.LogWarning("GetEImpfAssertion returned empty assertion");
             return new ErrorResponse("GetEImpfAssertion returned empty assertion");
         }
 
-        logger.LogDebug("GetEImpfAssertion.Get {length}", geiResponse.Value.Length);
-        return geiResponse.Value;
+        logger.LogDebug("GetEImpfAssertion.Get {length}", eImpfResponse.Value.Length);
+        return eImpfResponse.Value;
     }
 }
