@@ -14,7 +14,7 @@ namespace Telbezo.Obnotro.Elverio
         /// </summary>
         public static SessionInfo ToElverio(this Telbezo.Obnotro.Model.SessionInfo local, bool isConsumer = true)
         {
-            var elverio = new SessionInfo
+            return new SessionInfo
             {
                 sendingApplication = local.SendingApplication.ToElverio(),
                 sendingFacility = local.SendingFacility.ToElverio(),
@@ -27,27 +27,24 @@ namespace Telbezo.Obnotro.Elverio
                     purposeOfUse = "PUBLICHEALTHEMEDEVACCINATION"
                 }
             };
-            return elverio;
         }
 
         public static Realm ToElverio(this Telbezo.Obnotro.Model.Realm local)
         {
-            var elverio = new Realm
+            return new Realm
             {
                 name = local.Name,
                 oid = local.Oid
             };
-            return elverio;
         }
 
         public static ID ToElverio(this Telbezo.Obnotro.Model.Id local)
         {
-            var elverio = new ID
+            return new ID
             {
                 extension = local.Extension,
                 oid = local.Oid
             };
-            return elverio;
         }
 
         /// <summary>
@@ -56,7 +53,7 @@ namespace Telbezo.Obnotro.Elverio
         /// </summary>
         public static PatientInfo ToElverio(this Telbezo.Obnotro.Model.PatientInfo local, Telbezo.Obnotro.Model.Realm realm)
         {
-            var elverio = new PatientInfo()
+            return new PatientInfo()
             {
                 sourcePatientID = new ID()
                 {
@@ -69,7 +66,6 @@ namespace Telbezo.Obnotro.Elverio
                 gender = local.GenderText,
                 socialSecurityNumber = local.SocialSecurityNumber
             };
-            return elverio;
         }
 
         /// <summary>
@@ -78,7 +74,7 @@ namespace Telbezo.Obnotro.Elverio
         /// </summary>
         public static Telbezo.Obnotro.Model.PatientInfo ToLocal(this PatientInfo elverio)
         {
-            var local = new Telbezo.Obnotro.Model.PatientInfo()
+            return new Telbezo.Obnotro.Model.PatientInfo()
             {
                 Id = elverio.sourcePatientID?.extension ?? "???",
                 FamilyName = elverio.familyName ?? string.Empty,
@@ -87,7 +83,6 @@ namespace Telbezo.Obnotro.Elverio
                 GenderText = elverio.gender ?? string.Empty,
                 SocialSecurityNumber = elverio.socialSecurityNumber ?? string.Empty
             };
-            return local;
         }
     }
 }
