@@ -31,12 +31,12 @@ namespace Telbezo.Obnotro.Cda.DataProvider
             // Each call creates a new document id with version "1" and the current local time.
             var document = new Document(Guid.NewGuid().ToString(), "1", DateTime.Now);
             Author author = await ReadAuthor(pflegerId);
-            if (author == (Author?)null)
+            if (author == null)
             {
                 return null;
             }
             Patient patient = await ReadPatient(seniorId);
-            if (patient == (Patient?)null)
+            if (patient == null)
             {
                 return null;
             }
@@ -48,11 +48,10 @@ namespace Telbezo.Obnotro.Cda.DataProvider
         {
             using SqlConnection connection = new SqlConnection(connectionString);
             string sql = "SELECT p.PflegerGUID AS AuthorId, \r\n    p.Vorname AS GivenName, p.Nachname AS FamilyName\r\nFROM tblPfleger p WHERE p.PflegerID = @PflegerId;";
-            Author author = await connection.QueryFirstOrDefaultAsync<Author>(sql, new
+            return await connection.QueryFirstOrDefaultAsync<Author>(sql, new
             {
                 PflegerId = pflegerId
-            }, null, null, null);
-            return author;
+            });
         }
 
         private async Task<Patient?> ReadPatient(int seniorId)
@@ -65,10 +64,10 @@ namespace Telbezo.Obnotro.Cda.DataProvider
             Patient patient = await connection.QueryFirstOrDefaultAsync<Patient>(sql, new
             {
                 SeniorId = seniorId
-            }, null, null, null);
+            });
             // Admission and contact persons are only looked up when the resident exists; otherwise
             // null is returned unchanged.
-            if (patient != (Patient?)null)
+            if (patient != null)
             {
                 patient = await AddAdmission(connection, seniorId, patient);
                 // Each contact lookup gives a Participant even when nothing is found, so the
@@ -110,7 +109,7 @@ namespace Telbezo.Obnotro.Cda.DataProvider
             List<(string Ctl, string Value)> allCtlContents = (await connection.QueryAsync<(string, string)>(sql, new
             {
                 SeniorId = seniorId
-            }, null, null, null)).ToList();
+            })).ToList();
             Section section = Section.Empty;
             // Patterns are matched case-insensitively against the control name, not against the
             // value text, and are unanchored, so "haut" also matches any longer name that contains
@@ -131,57 +130,57 @@ namespace Telbezo.Obnotro.Cda.DataProvider
                 }, "(waschen|wäsche|kleiden|duschen|zahnprothese|mundhygiene|intimtoilette|vollbad)"),
                 ((Section s, string val) => s with
                 {
-                    Ernaehrung = AppendValue(section.Ernaehrung, val)
+                    Ernaehrung = AppendValue(s.Ernaehrung, val)
                 }, "(essen|trink|flüssig|sonde|schonkost|breikost|schlucken|körpergröße|körpergewicht|bmi|besteck|übergewicht|untergewicht)"),
                 ((Section s, string val) => s with
                 {
-                    Ausscheidung = AppendValue(section.Ausscheidung, val)
+                    Ausscheidung = AppendValue(s.Ausscheidung, val)
                 }, "(ausscheid|harn|stuhl|inkontin|katheter|Dk-Ch|Ek-Ch|toilettentraining|WC-Benützung)"),
                 ((Section s, string val) => s with
                 {
-                    Hautzustand = AppendValue(section.Hautzustand, val)
+                    Hautzustand = AppendValue(s.Hautzustand, val)
                 }, "(haut)"),
                 ((Section s, string val) => s with
                 {
-                    Atmung = AppendValue(section.Atmung, val)
+                    Atmung = AppendValue(s.Atmung, val)
                 }, "(atmung|atmen)"),
                 ((Section s, string val) => s with
                 {
-                    Schlafen = AppendValue(section.Schlafen, val)
+                    Schlafen = AppendValue(s.Schlafen, val)
                 }, "(schlaf|tag-nacht)"),
                 ((Section s, string val) => s with
                 {
-                    Schmerz = AppendValue(section.Schmerz, val)
+                    Schmerz = AppendValue(s.Schmerz, val)
                 }, "(schmerz)"),
                 ((Section s, string val) => s with
                 {
-                    OrientierungBewusstseinslage = AppendValue(section.OrientierungBewusstseinslage, val)
+                    OrientierungBewusstseinslage = AppendValue(s.OrientierungBewusstseinslage, val)
                 }, "(orientier|bewusstsein|wahrnehmung)"),
                 ((Section s, string val) => s with
                 {
-                    SozialeUmstaendeUndVerhalten = AppendValue(section.SozialeUmstaendeUndVerhalten, val)
+                    SozialeUmstaendeUndVerhalten = AppendValue(s.SozialeUmstaendeUndVerhalten, val)
                 }, "(sozial|beschäftigt|rückzug|besitz)"),
                 ((Section s, string val) => s with
                 {
-                    Kommunikation = AppendValue(section.Kommunikation, val)
+                    Kommunikation = AppendValue(s.Kommunikation, val)
                 }, "(hören|sehen|kommuni|sehhilfe|hörapp)"),
                 ((Section s, string val) => s with
                 {
-                    RollenwahrnehmungSinnfindung = AppendValue(section.RollenwahrnehmungSinnfindung, val)
+                    RollenwahrnehmungSinnfindung = AppendValue(s.RollenwahrnehmungSinnfindung, val)
                 }, "(rolle|sinn|krankensalbung|konfession|humor)"),
                 ((Section s, string val) => s with
                 {
-                    Vitalparameter = AppendValue(section.Vitalparameter, val)
+                    Vitalparameter = AppendValue(s.Vitalparameter, val)
                 }, "(blutdruck|puls|temperatur|blutzucker)"),
                 ((Section s, string val) => s with
                 {
-                    PflegerelevInfoMedBeh = AppendValue(section.PflegerelevInfoMedBeh, val)
+                    PflegerelevInfoMedBeh = AppendValue(s.PflegerelevInfoMedBeh, val)
                 }, "(diabetes|insulin)"),
                 ((Section s, string val) => s with
                 {
-                    Medikamentenverabreichung = AppendValue(section.Medikamentenverabreichung, val)
+                    Medikamentenverabreichung = AppendValue(s.Medikamentenverabreichung, val)
                 }, "(medikation|medikament)")
-            }.Select(((Func<Section, string, Section> Map, string Pattern) m) => (new Regex(m.Pattern, RegexOptions.IgnoreCase | RegexOptions.Compiled), m.Map)).ToList();
+            }.Select(m => (new Regex(m.Pattern, RegexOptions.IgnoreCase | RegexOptions.Compiled), m.Map)).ToList();
             foreach ((string Ctl, string Value) ctl in allCtlContents)
             {
                 (Regex Regex, Func<Section, string, Section> Map) mapping = ctlMapping.FirstOrDefault(((Regex Regex, Func<Section, string, Section> Map) m) => m.Regex.IsMatch(ctl.Ctl));
@@ -209,7 +208,7 @@ namespace Telbezo.Obnotro.Cda.DataProvider
             IEnumerable<Pflegediagnose> pflegediagnosenRows = await connection.QueryAsync<Pflegediagnose>(sql, new
             {
                 SeniorId = seniorId
-            }, null, null, null);
+            });
             // When there are no rows, Pflegediagnosen keeps whatever value the incoming section
             // already has.
             if (pflegediagnosenRows == null || !pflegediagnosenRows.Any())
@@ -232,14 +231,13 @@ namespace Telbezo.Obnotro.Cda.DataProvider
             dynamic result = await connection.QueryFirstOrDefaultAsync(sql, new
             {
                 SeniorId = seniorId
-            }, null, null, null);
+            });
             if (result != null)
             {
-                Patient patient2 = patient with { AdmissionFrom = result!.vonDatum };
+                patient = patient with { AdmissionFrom = result.vonDatum };
                 // An end date in year 2077 or later leaves AdmissionTo null instead of carrying
                 // that date.
-                patient2 = patient2 with { AdmissionTo = ((((DateTime)result!.bisDatum).Year < 2077) ? result!.bisDatum : null) };
-                patient = patient2;
+                patient = patient with { AdmissionTo = ((((DateTime)result.bisDatum).Year < 2077) ? result.bisDatum : null) };
             }
             return patient;
         }
@@ -253,8 +251,7 @@ namespace Telbezo.Obnotro.Cda.DataProvider
         {
             Participant participant = new Participant();
             int[] bPersonen = Array.Empty<int>();
-            string[] array = beziehungFilter;
-            foreach (string filter in array)
+            foreach (string filter in beziehungFilter)
             {
                 bPersonen = await GetBPersonen(connection, seniorId, filter);
                 if (bPersonen.Any())
@@ -295,7 +292,7 @@ namespace Telbezo.Obnotro.Cda.DataProvider
             {
                 SeniorId = seniorId,
                 BeziehungFilter = beziehungFilter
-            }, null, null, null))?.ToArray() ?? Array.Empty<int>();
+            }))?.ToArray() ?? Array.Empty<int>();
         }
 
         private static async Task<IEnumerable<Address>> GetAddresses(SqlConnection connection, int[] bPersonIds)
@@ -304,7 +301,7 @@ namespace Telbezo.Obnotro.Cda.DataProvider
             return await connection.QueryAsync<Address>(sql, new
             {
                 BPersonIds = bPersonIds
-            }, null, null, null);
+            });
         }
 
         private static async Task<Telecom?> GetTelecom(SqlConnection connection, int bPersonId)
@@ -313,7 +310,7 @@ namespace Telbezo.Obnotro.Cda.DataProvider
             IEnumerable<(string Bezeichnung, string Kontakt)> rows = await connection.QueryAsync<(string, string)>(sql, new
             {
                 BPersonId = bPersonId
-            }, null, null, null);
+            });
             if (rows == null)
             {
                 return null;
