@@ -85,11 +85,11 @@ public class NurseTransferNoteCdaProvider : INurseTransferNoteDataProvider
 
         // The logo is the value element of the observationMedia whose templateId has this root; if
         // it is absent, LogoBase64 keeps its default.
-        var logoPath = this._cda.SelectSingleNode("//cda:observationMedia/cda:templateId[@root='1.2.40.0.34.11.1.3.2']", this._ns)?.ParentNode;
+        var logoNode = this._cda.SelectSingleNode("//cda:observationMedia/cda:templateId[@root='1.2.40.0.34.11.1.3.2']", this._ns)?.ParentNode;
 
-        if (logoPath is not null)
+        if (logoNode is not null)
         {
-            organization.LogoBase64 = logoPath["value"]?.InnerText.Trim() ?? string.Empty;
+            organization.LogoBase64 = logoNode["value"]?.InnerText.Trim() ?? string.Empty;
         }
 
         return organization;
@@ -147,14 +147,14 @@ public class NurseTransferNoteCdaProvider : INurseTransferNoteDataProvider
 
         var guardian = new Participant();
 
-        var guardianPath = this._cda.SelectSingleNode($"{patientPath}/cda:guardian", this._ns);
+        var guardianNode = this._cda.SelectSingleNode($"{patientPath}/cda:guardian", this._ns);
 
-        if (guardianPath is not null)
+        if (guardianNode is not null)
         {
             guardian = guardian with
             {
-                Address = Address.ToAddress(guardianPath.SelectSingleNode(".//cda:addr", this._ns), guardianPath.SelectSingleNode(".//cda:name", this._ns)),
-                Telecom = Telecom.ToTelecom(guardianPath.SelectNodes(".//cda:telecom", this._ns))
+                Address = Address.ToAddress(guardianNode.SelectSingleNode(".//cda:addr", this._ns), guardianNode.SelectSingleNode(".//cda:name", this._ns)),
+                Telecom = Telecom.ToTelecom(guardianNode.SelectNodes(".//cda:telecom", this._ns))
             };
         }
 
@@ -162,27 +162,27 @@ public class NurseTransferNoteCdaProvider : INurseTransferNoteDataProvider
 
         // The emergency contact and, below, the physician are told apart only by the participant
         // templateId root; a participant without either root is ignored.
-        var emergencyPath = this._cda.SelectSingleNode("//cda:participant/cda:templateId[@root='1.2.40.0.34.11.1.1.3']", this._ns)?.ParentNode;
+        var emergencyNode = this._cda.SelectSingleNode("//cda:participant/cda:templateId[@root='1.2.40.0.34.11.1.1.3']", this._ns)?.ParentNode;
 
-        if (emergencyPath is not null)
+        if (emergencyNode is not null)
         {
             emergencyContact = emergencyContact with
             {
-                Address = Address.ToAddress(emergencyPath.SelectSingleNode(".//cda:addr", this._ns), emergencyPath.SelectSingleNode(".//cda:name", this._ns)),
-                Telecom = Telecom.ToTelecom(emergencyPath.SelectNodes(".//cda:telecom", this._ns))
+                Address = Address.ToAddress(emergencyNode.SelectSingleNode(".//cda:addr", this._ns), emergencyNode.SelectSingleNode(".//cda:name", this._ns)),
+                Telecom = Telecom.ToTelecom(emergencyNode.SelectNodes(".//cda:telecom", this._ns))
             };
         }
 
         var physician = new Participant();
 
-        var physicianPath = this._cda.SelectSingleNode("//cda:participant/cda:templateId[@root='1.2.40.0.34.11.1.1.4']", this._ns)?.ParentNode;
+        var physicianNode = this._cda.SelectSingleNode("//cda:participant/cda:templateId[@root='1.2.40.0.34.11.1.1.4']", this._ns)?.ParentNode;
 
-        if (physicianPath is not null)
+        if (physicianNode is not null)
         {
             physician = physician with
             {
-                Address = Address.ToAddress(physicianPath.SelectSingleNode(".//cda:addr", this._ns), physicianPath.SelectSingleNode(".//cda:name", this._ns)),
-                Telecom = Telecom.ToTelecom(physicianPath.SelectNodes(".//cda:telecom", this._ns))
+                Address = Address.ToAddress(physicianNode.SelectSingleNode(".//cda:addr", this._ns), physicianNode.SelectSingleNode(".//cda:name", this._ns)),
+                Telecom = Telecom.ToTelecom(physicianNode.SelectNodes(".//cda:telecom", this._ns))
             };
         }
 
@@ -239,11 +239,11 @@ public class NurseTransferNoteCdaProvider : INurseTransferNoteDataProvider
 
         string recipientInformation = string.Empty;
 
-        var informationPath = this._cda.SelectSingleNode("//cda:component/cda:section/cda:templateId[@root='1.2.40.0.34.11.1.2.1']", this._ns)?.ParentNode;
+        var informationNode = this._cda.SelectSingleNode("//cda:component/cda:section/cda:templateId[@root='1.2.40.0.34.11.1.2.1']", this._ns)?.ParentNode;
 
-        if (informationPath is not null)
+        if (informationNode is not null)
         {
-            recipientInformation = informationPath.SelectSingleNode("./cda:text/cda:content", this._ns)?.InnerText ?? string.Empty;
+            recipientInformation = informationNode.SelectSingleNode("./cda:text/cda:content", this._ns)?.InnerText ?? string.Empty;
 
             recipientInformation = recipientInformation.Trim();
         }
@@ -268,56 +268,56 @@ public class NurseTransferNoteCdaProvider : INurseTransferNoteDataProvider
     /// </summary>
     private Section ReadSection()
     {
-        const string sectionObjectiveEventHistory = "1.2.40.0.34.11.3.2.3";
+        const string sectionMobilitaet = "1.2.40.0.34.11.3.2.3";
 
-        const string sectionObjectiveFindingAssessment = "1.2.40.0.34.11.3.2.4";
+        const string sectionKoerperpflegeKleiden = "1.2.40.0.34.11.3.2.4";
 
-        const string sectionObjectiveExternalInfluences = "1.2.40.0.34.11.3.2.5";
+        const string sectionErnaehrung = "1.2.40.0.34.11.3.2.5";
 
-        const string sectionObjectiveImpairmentsAndBarriers = "1.2.40.0.34.11.3.2.6";
+        const string sectionAusscheidung = "1.2.40.0.34.11.3.2.6";
 
-        const string sectionObjectiveSocialContext = "1.2.40.0.34.11.3.2.7";
+        const string sectionHautzustand = "1.2.40.0.34.11.3.2.7";
 
-        const string sectionObjectivesFoReboundProjection = "1.2.40.0.34.11.3.2.8";
+        const string sectionAtmung = "1.2.40.0.34.11.3.2.8";
 
-        const string sectionObjectiveResourcesGoals = "1.2.40.0.34.11.3.2.9";
+        const string sectionSchlafen = "1.2.40.0.34.11.3.2.9";
 
-        const string sectionObjectiveCareMeasuresRecommendations = "1.2.40.0.34.11.3.2.10";
+        const string sectionSchmerz = "1.2.40.0.34.11.3.2.10";
 
-        const string sectionObjectiveActionItemsMeasurementsStudies = "1.2.40.0.34.11.3.2.11";
+        const string sectionOrientierungBewusstseinslage = "1.2.40.0.34.11.3.2.11";
 
-        const string sectionObjectiveOptimizationEvaluationDischarge = "1.2.40.0.34.11.3.2.12";
+        const string sectionSozialeUmstaendeUndVerhalten = "1.2.40.0.34.11.3.2.12";
 
-        const string sectionObjectiveOrganizationalMeasures = "1.2.40.0.34.11.3.2.13";
+        const string sectionKommunikation = "1.2.40.0.34.11.3.2.13";
 
-        const string sectionObjectiveIndividualEducation = "1.2.40.0.34.11.3.2.14";
+        const string sectionRollenwahrnehmungSinnfindung = "1.2.40.0.34.11.3.2.14";
 
-        const string sectionObjectiveCareMeasuresDetailed = "1.2.40.0.34.11.1.2.6";
+        const string sectionVitalparameter = "1.2.40.0.34.11.1.2.6";
 
-        const string sectionObjectiveImmediateMeasuresOptional = "1.2.40.0.34.11.3.2.18";
+        const string sectionPflegerelevInfoMedBeh = "1.2.40.0.34.11.3.2.18";
 
-        const string sectionObjectiveMeasuresConceptNextSupervisor = "1.2.40.0.34.11.3.2.15";
+        const string sectionMedikamentenverabreichung = "1.2.40.0.34.11.3.2.15";
 
-        const string sectionObjectiveDoctorOrPerson = "1.2.40.0.34.11.1.2.5";
+        const string sectionAnmerkungen = "1.2.40.0.34.11.1.2.5";
 
         return new Section(
 
-            GetSectionText(sectionObjectiveEventHistory),
-            GetSectionText(sectionObjectiveFindingAssessment),
-            GetSectionText(sectionObjectiveExternalInfluences),
-            GetSectionText(sectionObjectiveImpairmentsAndBarriers),
-            GetSectionText(sectionObjectiveSocialContext),
-            GetSectionText(sectionObjectivesFoReboundProjection),
-            GetSectionText(sectionObjectiveResourcesGoals),
-            GetSectionText(sectionObjectiveCareMeasuresRecommendations),
-            GetSectionText(sectionObjectiveActionItemsMeasurementsStudies),
-            GetSectionText(sectionObjectiveOptimizationEvaluationDischarge),
-            GetSectionText(sectionObjectiveOrganizationalMeasures),
-            GetSectionText(sectionObjectiveIndividualEducation),
-            GetSectionText(sectionObjectiveCareMeasuresDetailed),
-            GetSectionText(sectionObjectiveImmediateMeasuresOptional),
-            GetSectionText(sectionObjectiveMeasuresConceptNextSupervisor),
-            GetSectionText(sectionObjectiveDoctorOrPerson),
+            GetSectionText(sectionMobilitaet),
+            GetSectionText(sectionKoerperpflegeKleiden),
+            GetSectionText(sectionErnaehrung),
+            GetSectionText(sectionAusscheidung),
+            GetSectionText(sectionHautzustand),
+            GetSectionText(sectionAtmung),
+            GetSectionText(sectionSchlafen),
+            GetSectionText(sectionSchmerz),
+            GetSectionText(sectionOrientierungBewusstseinslage),
+            GetSectionText(sectionSozialeUmstaendeUndVerhalten),
+            GetSectionText(sectionKommunikation),
+            GetSectionText(sectionRollenwahrnehmungSinnfindung),
+            GetSectionText(sectionVitalparameter),
+            GetSectionText(sectionPflegerelevInfoMedBeh),
+            GetSectionText(sectionMedikamentenverabreichung),
+            GetSectionText(sectionAnmerkungen),
             [.. ReadPflegediagnosen()],
             ExtractRisiken(GetSectionText("1.2.40.0.34.11.1.2.8"))
             );
