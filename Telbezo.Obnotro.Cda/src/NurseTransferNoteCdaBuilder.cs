@@ -99,15 +99,15 @@ public class NurseTransferNoteCdaBuilder
     {
         // The raw risk text is read before the record is replaced, because the heading is
         // prepended to that value.
-        var newSection = content.Section.Risiken;
+        var risiken = content.Section.Risiken;
 
         content = content with
         {
             Section = content.Section with
             {
-                Risiken = string.IsNullOrEmpty(newSection)
+                Risiken = string.IsNullOrEmpty(risiken)
                     ? string.Empty
-                    : "Risiken:" + Environment.NewLine + newSection
+                    : "Risiken:" + Environment.NewLine + risiken
             }
         };
 

@@ -19,8 +19,7 @@ namespace Telbezo.Obnotro.Cda.DataProvider
             // Rebinds the "Organizations" section on every call. A missing section or unmatched
             // oid yields an empty Organization, never null; the Oid match is case-sensitive and
             // takes the first duplicate.
-            Organization org = orgs?.FirstOrDefault(x => x.Oid == oid) ?? new Organization();
-            return org;
+            return orgs?.FirstOrDefault(x => x.Oid == oid) ?? new Organization();
         }
     }
 }

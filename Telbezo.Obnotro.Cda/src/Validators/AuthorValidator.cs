@@ -25,11 +25,11 @@ public class AuthorValidator : AbstractValidator<Author>
     /// A null code never equals any key, so a missing role fails with the same message as an
     /// unknown one.
     /// </summary>
-    private void CheckIfRoleIsValid(int? arg1, ValidationContext<Author> arg2)
+    private void CheckIfRoleIsValid(int? roleCode, ValidationContext<Author> context)
     {
-        if (GTelVoGDARolleProvider.GTelVoGDARolles.All(x => x.Key != arg1))
+        if (GTelVoGDARolleProvider.GTelVoGDARolles.All(x => x.Key != roleCode))
         {
-            arg2.AddFailure("Es muss eine Rolle aus der Liste gewählt werden.");
+            context.AddFailure("Es muss eine Rolle aus der Liste gewählt werden.");
         }
     }
 }
