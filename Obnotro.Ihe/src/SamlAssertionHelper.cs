@@ -36,8 +36,7 @@ namespace Obnotro.Ihe
                 }
                 else
                 {
-                    result = result.Substring(0, idx2 + ("</" + tag + ">").Length);
-                    return result;
+                    return result.Substring(0, idx2 + ("</" + tag + ">").Length);
                 }
             }
         }

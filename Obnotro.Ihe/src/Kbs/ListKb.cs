@@ -21,7 +21,7 @@ public class ListKb : HttpMessageBaseTemplate<KbsListEntry[]>
             { "assertion", assertion },
             { "organisationOid", SamlAssertionHelper.GetOrganisationOid(assertion) },
             { "url", url },
-            { "personId", HttpUtility.HtmlEncode(ssn + "^^^&1.2.40.0.10.1.4.3.1&ISO") }
+            { "personId", HttpUtility.HtmlEncode(Oids.GetCxSvnr(ssn)) }
         };
     }
 

@@ -14,8 +14,7 @@ public class MtomRequest
             { "boundaryId", boundaryId }
         };
 
-        var result = ("Obnotro.Ihe.Mtom.MtomRequest.txt", data).RenderRaw();
-        return result;
+        return ("Obnotro.Ihe.Mtom.MtomRequest.txt", data).RenderRaw();
     }
 
     /// <summary>

@@ -25,8 +25,7 @@ namespace Obnotro.Ihe.Pdq
                 return httpResponseMessage.Error;
             }
 
-            var response = await template.AnalyseResponse(httpResponseMessage.Value);
-            return response;
+            return await template.AnalyseResponse(httpResponseMessage.Value);
         }
     }
 }

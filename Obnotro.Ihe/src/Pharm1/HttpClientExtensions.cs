@@ -28,8 +28,7 @@ namespace Obnotro.Ihe.Pharm1
                 return httpResponseMessage.Error;
             }
 
-            var response = await template.AnalyseResponse(httpResponseMessage.Value);
-            return response;
+            return await template.AnalyseResponse(httpResponseMessage.Value);
         }
     }
 }
