@@ -78,7 +78,7 @@ namespace Obnotro.Ihe.Ets
             return c;
         }
 
-        public override System.Net.Http.HttpRequestMessage GetHttpRequestMessage(string? uri = null)
+        public override HttpRequestMessage GetHttpRequestMessage(string? uri = null)
         {
             return base.GetHttpRequestMessage(uri);
         }

@@ -56,9 +56,9 @@ namespace Obnotro.Ihe.Idp
             // The token id is referenced from the signature KeyInfo as "#" plus this value, so
             // both must match.
             var correlationId = string.Format("uuid-{0}-1", Guid.NewGuid());
-            using var stream = new System.IO.MemoryStream();
+            using var stream = new MemoryStream();
 
-            Encoding encoding = new System.Text.UTF8Encoding(false);
+            Encoding encoding = new UTF8Encoding(false);
             using (XmlTextWriter writer = new XmlTextWriter(stream, encoding))
             {
                 var now = DateTime.UtcNow;
@@ -119,9 +119,9 @@ namespace Obnotro.Ihe.Idp
             return SignDocument(certificate, stream, correlationId).OuterXml;
         }
 
-        static XmlDocument SignDocument(X509Certificate2 certificate, System.IO.MemoryStream stream, string correlationId)
+        static XmlDocument SignDocument(X509Certificate2 certificate, MemoryStream stream, string correlationId)
         {
-            var str = System.Text.Encoding.UTF8.GetString(stream.ToArray());
+            var str = Encoding.UTF8.GetString(stream.ToArray());
 
             XmlDocument document = new XmlDocument()
             {

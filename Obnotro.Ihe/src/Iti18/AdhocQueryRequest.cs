@@ -18,14 +18,14 @@ namespace Obnotro.Ihe.Iti18
         /// The SOAP 1.2 action goes into the Content-Type header as a quoted parameter, so it is
         /// added after the base content is created.
         /// </summary>
-        protected override System.Net.Http.StringContent CreateContent(string content)
+        protected override StringContent CreateContent(string content)
         {
             var c = base.CreateContent(content);
             c.Headers.ContentType.Parameters.Add(new("action", "\"urn:ihe:iti:2007:RegistryStoredQuery\""));
             return c;
         }
 
-        public async override System.Threading.Tasks.Task<ValueOrError<DocumentMetadata[]>> AnalyseResponse(System.Net.Http.HttpResponseMessage response)
+        public async override Task<ValueOrError<DocumentMetadata[]>> AnalyseResponse(HttpResponseMessage response)
         {
             // Transport or SOAP-level failures end here, before any parsing.
             var r = await SoapResponseHelper.Read(response);
