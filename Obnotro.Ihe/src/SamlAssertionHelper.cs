@@ -19,24 +19,24 @@ namespace Obnotro.Ihe
         /// </summary>
         public static string GetSaml(string content, string tag = "saml2:Assertion")
         {
-            int idx = content.IndexOf("<" + tag, StringComparison.OrdinalIgnoreCase);
-            if (idx < 0)
+            int start = content.IndexOf("<" + tag, StringComparison.OrdinalIgnoreCase);
+            if (start < 0)
             {
                 return string.Empty;
             }
             else
             {
-                string result = content.Substring(idx);
-                int idx2 = result.LastIndexOf("</" + tag + ">", StringComparison.OrdinalIgnoreCase);
+                string result = content.Substring(start);
+                int end = result.LastIndexOf("</" + tag + ">", StringComparison.OrdinalIgnoreCase);
                 // A closing tag at offset 0 cannot follow the opening tag, so it counts as not
                 // found too.
-                if (idx2 <= 0)
+                if (end <= 0)
                 {
                     return string.Empty;
                 }
                 else
                 {
-                    return result.Substring(0, idx2 + ("</" + tag + ">").Length);
+                    return result.Substring(0, end + ("</" + tag + ">").Length);
                 }
             }
         }

@@ -27,9 +27,9 @@ namespace Obnotro.Ihe.Ets
         /// Exchanges an assertion for a context assertion; the context number is passed through as
         /// given.
         /// </summary>
-        public async static Task<ValueOrError<string>> GetContextAssertion(this HttpClient client, string url, string asertion, int context, CancellationToken cancellationToken = default)
+        public async static Task<ValueOrError<string>> GetContextAssertion(this HttpClient client, string url, string assertion, int context, CancellationToken cancellationToken = default)
         {
-            var req = new RequestSecurityToken_Context(asertion, context, url);
+            var req = new RequestSecurityToken_Context(assertion, context, url);
             var m = req.GetHttpRequestMessage(url);
 
             var responseAction = await client.SendAsyncEx(m, cancellationToken);

@@ -30,7 +30,7 @@ namespace Obnotro.Ihe.Idp
             var req = new RequestSecurityTokenCert(url, cert, username, role, purposeOfUse);
             var m = req.GetHttpRequestMessage(url);
             // Logs the full signed request body at debug level before sending.
-            if (m.Content is StringContent sm)
+            if (m.Content is StringContent)
             {
                 var msg = await m.Content.ReadAsStringAsync();
                 logger?.LogDebug("msg {msg}", msg);

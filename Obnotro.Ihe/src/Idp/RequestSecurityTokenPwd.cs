@@ -150,9 +150,9 @@ namespace Obnotro.Ihe.Idp
 
             Reference reference = new Reference();
             reference.Uri = "#_0";
-            XmlDsigExcC14NTransform env = new XmlDsigExcC14NTransform();
+            XmlDsigExcC14NTransform transform = new XmlDsigExcC14NTransform();
 
-            reference.AddTransform(env);
+            reference.AddTransform(transform);
             reference.DigestMethod = SignedXml.XmlDsigSHA1Url;
 
             signedRequest.AddReference(reference);

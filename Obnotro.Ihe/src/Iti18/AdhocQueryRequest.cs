@@ -31,7 +31,7 @@ namespace Obnotro.Ihe.Iti18
             var r = await SoapResponseHelper.Read(response);
             if (r.IsError) return r.Error;
 
-            var l = new List<DocumentMetadata>();
+            var documents = new List<DocumentMetadata>();
             var m = new XmlNamespaceManager(r.Value!.NameTable);
             m.AddNamespace("ns3", "urn:oasis:names:tc:ebxml-regrep:xsd:rim:3.0");
 
@@ -53,19 +53,19 @@ namespace Obnotro.Ihe.Iti18
                     MimeType = doc.GetAttribute("mimeType")
                 };
 
-                l.Add(dm);
+                documents.Add(dm);
             }
 
             // Only an empty result is checked for a RegistryErrorList, so partial results that
             // come with errors are still returned as a success.
-            if (l.Count == 0)
+            if (documents.Count == 0)
             {
                 var ns = "urn:oasis:names:tc:ebxml-regrep:xsd:rs:3.0";
                 if (r.Value.GetElementsByTagName("RegistryErrorList", ns).OfType<XmlElement>().FirstOrDefault() is { } err)
                     return new ErrorResponse(err.InnerXml);
             }
 
-            return l.ToArray();
+            return documents.ToArray();
         }
 
         /// <summary>

@@ -16,8 +16,8 @@ namespace Obnotro.Ihe.Iti18
         public async static Task<ValueOrError<DocumentMetadata[]>> QueryDocuments(this HttpClient client, string url, string assertion, string ssn, ILogger? logger = null, CancellationToken cancellationToken = default)
         {
             logger?.LogDebug("QueryDocuments");
-            var d = new AdhocQueryRequest_Befunde(assertion, url, ssn);
-            var m = d.GetHttpRequestMessage(url);
+            var template = new AdhocQueryRequest_Befunde(assertion, url, ssn);
+            var m = template.GetHttpRequestMessage(url);
 
             var responseAction = await client.SendAsyncEx(m, cancellationToken, logger);
 
@@ -25,7 +25,7 @@ namespace Obnotro.Ihe.Iti18
             if (responseAction.IsError) return responseAction.Error!;
             var response = responseAction.Value!;
 
-            return await d.AnalyseResponse(response);
+            return await template.AnalyseResponse(response);
         }
     }
 }

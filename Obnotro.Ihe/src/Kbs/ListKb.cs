@@ -64,8 +64,8 @@ public class ListKb : HttpMessageBaseTemplate<KbsListEntry[]>
         // nodes; otherwise the response is treated as not understood.
         if (ret.Count == 0)
         {
-            var service = r.Value.GetElementsByTagName("RequestSecurityTokenResponseCollection", "http://docs.oasis-open.org/ws-sx/ws-trust/200512").OfType<XmlElement>().FirstOrDefault();
-            if (service != null && service.ChildNodes.Count == 0)
+            var collection = r.Value.GetElementsByTagName("RequestSecurityTokenResponseCollection", "http://docs.oasis-open.org/ws-sx/ws-trust/200512").OfType<XmlElement>().FirstOrDefault();
+            if (collection != null && collection.ChildNodes.Count == 0)
             {
                 return Array.Empty<KbsListEntry>();
             }

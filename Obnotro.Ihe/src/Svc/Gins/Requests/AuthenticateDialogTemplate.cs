@@ -33,8 +33,8 @@ namespace Obnotro.Ihe.Svc.Gins.Requests
             // The regexes scan raw text, not parsed XML. The ".+" stays within one line, so
             // each value must sit on a single line with its closing tag.
             var matchDialogId = FindDialogIdPattern().Match(content);
-            var matchOrdinationId = FindOrdIdPattern().Match(content);
-            var matchTaetigkeitsBereichId = FindTIdPattern().Match(content);
+            var matchOrdinationId = FindOrdinationIdPattern().Match(content);
+            var matchTaetigkeitsBereichId = FindTaetigkeitsBereichIdPattern().Match(content);
 
             if (!matchDialogId.Success || !matchOrdinationId.Success || !matchTaetigkeitsBereichId.Success)
             {
@@ -68,13 +68,13 @@ namespace Obnotro.Ihe.Svc.Gins.Requests
         private static partial Regex FindDialogIdPattern();
 
         [GeneratedRegex("<ordinationId>(?<value>.+)<\\/ordinationId>")]
-        private static partial Regex FindOrdIdPattern();
+        private static partial Regex FindOrdinationIdPattern();
 
         /// <summary>
         /// Only the first id directly inside taetigkeitsBereich is taken, with whitespace allowed
         /// between the two tags.
         /// </summary>
         [GeneratedRegex("<taetigkeitsBereich>\\s*<id>(?<value>.+?)<\\/id>")]
-        private static partial Regex FindTIdPattern();
+        private static partial Regex FindTaetigkeitsBereichIdPattern();
     }
 }
