@@ -16,11 +16,11 @@ namespace Telbezo.Obnotro.Messagestore
 
         private readonly Func<DataContext> contextFactory;
 
-        private readonly Microsoft.Extensions.Logging.ILogger<IdProvider> logger;
+        private readonly ILogger<IdProvider> logger;
 
         private DataContext? _context;
 
-        public IdProvider(IdCache cache, Func<DataContext> contextFactory, Microsoft.Extensions.Logging.ILogger<IdProvider> logger)
+        public IdProvider(IdCache cache, Func<DataContext> contextFactory, ILogger<IdProvider> logger)
         {
             this.cache = cache;
             this.contextFactory = contextFactory;
@@ -160,7 +160,7 @@ namespace Telbezo.Obnotro.Messagestore
             {
                 // The first pass runs without the lock. Cache hits and existing rows return at
                 // once, and only the entries still 0 go on to the locked creation step.
-                int id = FromCache(da, info, message, out int iid) ? iid : await Load(da, info, message);
+                int id = FromCache(da, info, message, out int cachedId) ? cachedId : await Load(da, info, message);
                 
                 ids.Add(id);
             }
@@ -180,9 +180,9 @@ namespace Telbezo.Obnotro.Messagestore
                             // Check the cache again after taking the lock. Another caller may have
                             // created and cached this row while this one was waiting; skipping the
                             // check would insert a duplicate.
-                            if (FromCache(logic[i], info, message, out int ttid))
+                            if (FromCache(logic[i], info, message, out int cachedId))
                             {
-                                ids[i] = ttid;
+                                ids[i] = cachedId;
                             }
                             else
                             {
