@@ -96,8 +96,7 @@ public sealed class Repository : IMessageRepository
             throw new Exception("Only messages implementing ICommand or IQuery<> are allowed");
         }
 
-        var ids = await this.idProvider.GetIds(session, message);
-        var (typeId, applicationId, facilityId, userId, patientId) = ids;
+        var (typeId, applicationId, facilityId, userId, patientId) = await this.idProvider.GetIds(session, message);
         // Local time is stored; readers convert with ToUniversalTime.
         var now = DateTime.Now;
         var hash = new byte[] { };
@@ -107,13 +106,13 @@ public sealed class Repository : IMessageRepository
         }
 
         // The result-aware clearing goes into Result and the plain clearing into Data.
-        var data = GetData(message, result);
+        var resultData = GetData(message, result);
         var clearedData = GetData(message);
         var dbMessage = new Message
         {
             ApplicationId = applicationId,
             Data = clearedData,
-            Result = data,
+            Result = resultData,
             Date = now,
             FacilityId = facilityId,
             Hash = hash,
@@ -159,7 +158,7 @@ public sealed class Repository : IMessageRepository
     /// </summary>
     public async Task<(bool valid, string message)> IsFourEyesPrincipleFullfilled(SessionInfo session, ICQMessage message)
     {
-        var (sessionInfoQueryTypeId, applicationId, facilityId, userId, patientId) = await this.idProvider.GetIds(session, message);
+        var (_, applicationId, facilityId, userId, patientId) = await this.idProvider.GetIds(session, message);
         if (Array.IndexOf(fourEyesPrincipleEquired, message.GetType()) < 0)
         {
             return (true, string.Empty);
@@ -216,25 +215,25 @@ public sealed class Repository : IMessageRepository
             return (true, string.Empty);
         }
 
-        var (sessionInfoQueryTypeId, applicationId, facilityId, userId, patientId) = await this.idProvider.GetIds(session, message);
+        var (_, applicationId, facilityId, userId, patientId) = await this.idProvider.GetIds(session, message);
         var typeId = await this.idProvider.GetMessageTypeId(new ConfirmPatientCommand());
 
         if (message is ICQMessageWithPatient m)
         {
             var hash = GetPatientHash(session.SendingFacility.Oid, patientId, m.Patient);
-            var typeIds = await this.context.Messages
+            var hashes = await this.context.Messages
                 .Where(x => x.FacilityId == facilityId)
                 .Where(x => x.PatientId == patientId && x.Success)
                 .Where(x => x.TypeId == typeId)
                 .Select(x => x.Hash).Distinct()
                 .ToArrayAsync();
 
-            if (typeIds.Where(x => x != null && x.Length > 0 && !hash.SequenceEqual(x)).Any())
+            if (hashes.Where(x => x != null && x.Length > 0 && !hash.SequenceEqual(x)).Any())
             {
                 return (false, $"Es gibt Unstimmigkeiten bezüglich des Hash. Kontakieren Sie Ihren Systembetreuer.");
             }
 
-            if (typeIds.Length == 0)
+            if (hashes.Length == 0)
             {
                 return (false, $"Die Daten dieser Patientin / dieses Patienten wurden noch nicht verifiziert.");
             }
