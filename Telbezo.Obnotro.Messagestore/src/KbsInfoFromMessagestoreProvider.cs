@@ -29,8 +29,7 @@ public class KbsInfoFromMessagestoreProvider : IKbsInfoProvider
         var patient = new PatientInfo { Id = patientId };
         // A KbsCreateCommand carrying the patient is built only so GetIds resolves the internal
         // patient id.
-        var ids = await this.idProvider.GetIds(session, new KbsCreateCommand() { Patient = patient });
-        var (_, applicationId, facilityId, _, pId) = ids;
+        var (_, applicationId, facilityId, _, pId) = await this.idProvider.GetIds(session, new KbsCreateCommand() { Patient = patient });
         var result = new KbsInfo();
         // Both steps fill the same KbsInfo; fields stay at their defaults when no matching message
         // with a result exists.
@@ -116,13 +115,9 @@ where m.TypeId = @kbsTypeId";
         // Index order matters: index 0 maps to Created, 1 to Ended, and any other match to
         // Canceled.
         var kbsTypeIds = new int[3];
-        int type;
-        type = await this.idProvider.GetMessageTypeId(new KbsCreateCommand());
-        kbsTypeIds[0] = type;
-        type = await this.idProvider.GetMessageTypeId(new KbsEndCommand());
-        kbsTypeIds[1] = type;
-        type = await this.idProvider.GetMessageTypeId(new KbsCancelCommand());
-        kbsTypeIds[2] = type;
+        kbsTypeIds[0] = await this.idProvider.GetMessageTypeId(new KbsCreateCommand());
+        kbsTypeIds[1] = await this.idProvider.GetMessageTypeId(new KbsEndCommand());
+        kbsTypeIds[2] = await this.idProvider.GetMessageTypeId(new KbsCancelCommand());
 
         var lastKbsMessage = (await this.context.Messages
             .AsNoTracking()
