@@ -154,20 +154,18 @@ namespace Telbezo.Obnotro.Engine.Elverio
 
         public async Task<CQResultContainer> GetDocument(SessionInfo session, PatientInfo patientInfo, string documentId, string mimeType)
         {
-            string requestedmimetype;
             // Metadata is needed to build the retrieve request. On a cache miss, FindDocuments
             // refills the cache for this patient and the lookup is retried once before giving up.
             var metadata = this.documentMetadataCache.GetMetadata(documentId);
             if (metadata == null)
             {
-                var findResult = await this.FindDocuments(session, patientInfo);
+                await this.FindDocuments(session, patientInfo);
                 metadata = this.documentMetadataCache.GetMetadata(documentId);
                 if (metadata == null)
                 {
                     return new CQResultContainer { Success = false, ErrorText = "Could not resolve meta-Data" };
                 }
             }
-            requestedmimetype = mimeType;
             using var elverioServiceClient = this.elverioServiceFactory.Create<ConsumerAdaptorServicePortType>();
             var request = new retrieveDocumentsRequest
             {
@@ -204,7 +202,7 @@ namespace Telbezo.Obnotro.Engine.Elverio
 
                 // Conversion starts from the mime type stored in the cached metadata, not from the
                 // caller's type, which is used only as the target format.
-                var converted = await this.transformer.Transform(container.document, metadata.mimeType, requestedmimetype);
+                var converted = await this.transformer.Transform(container.document, metadata.mimeType, mimeType);
                 if (converted.IsError)
                 {
                     return new CQResultContainer { Success = false, ErrorText = converted.Error.Text };
@@ -260,7 +258,7 @@ namespace Telbezo.Obnotro.Engine.Elverio
         /// </summary>
         public Task<CQResultContainer> KbsListQuery(SessionInfo session, PatientInfo patient)
         {
-            return Task.FromResult(new CQResultContainer { Success = true, Bytes = Google.Protobuf.ByteString.CopyFromUtf8("Elverio: Nicht implementiert!") });
+            return Task.FromResult(new CQResultContainer { Success = true, Bytes = ByteString.CopyFromUtf8("Elverio: Nicht implementiert!") });
         }
 
         public Task<CQResultContainer> GetOptoutStatus(SessionInfo session, PatientInfo patient)
@@ -331,8 +329,7 @@ namespace Telbezo.Obnotro.Engine.Elverio
                 this.logger.LogDebug("GetMedication: GetDocument");
                 // The document is fetched through GetDocument so it goes through the metadata
                 // cache, with fallback search, and conversion to HTML.
-                var document2 = await this.GetDocument(session, patient, first.uniqueID, "text/html");
-                return document2;
+                return await this.GetDocument(session, patient, first.uniqueID, "text/html");
             }
         }
     }
