@@ -100,7 +100,7 @@ namespace Telbezo.Obnotro.Engine.Elverio
             };
             string? certificateErrors = null;
             if (skipCheckCert)
-                handler.ServerCertificateCustomValidationCallback = (request, r, chain, policy) =>
+                handler.ServerCertificateCustomValidationCallback = (request, certificate, chain, policy) =>
                 {
                     // The callback still rejects any policy error. It only captures the details,
                     // so the failure message can explain why the TLS handshake was refused.
