@@ -12,7 +12,6 @@ using System.Text;
 using System.Threading.Tasks;
 using Telbezo.Obnotro.Hl7;
 using Telbezo.Obnotro.Elverio;
-using Telbezo.Obnotro.Elverio.Core;
 using Telbezo.Obnotro.Elverio.Service;
 using Telbezo.Obnotro.Messages;
 using Telbezo.Obnotro.Model;

@@ -1,4 +1,0 @@
-// ElverioObnotroAdaptor imports this namespace; the engine uses no type from it.
-namespace Telbezo.Obnotro.Elverio.Core
-{
-}
