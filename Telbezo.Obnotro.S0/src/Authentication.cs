@@ -90,7 +90,7 @@ public class DemoTokenHandler(
     {
         var claims = new List<Claim>();
         var pflegerId = 0;
-        var utype = 0;
+        var useCase = 0;
         var patientId = 0;
 
         var logins = _configuration.GetSection("DemoProvider:Logins").Get<List<LoginDemoObject>>();
@@ -99,21 +99,21 @@ public class DemoTokenHandler(
             if (item.Guid == token)
             {
                 pflegerId = item.UserId;
-                utype = item.UseCase;
+                useCase = item.UseCase;
                 patientId = item.SeniorId;
                 break;
             }
         }
         // Zero serves as the "not found" marker, so a configured id of 0 is treated like an
         // unknown token.
-        if (pflegerId == 0 || utype == 0 || patientId == 0)
+        if (pflegerId == 0 || useCase == 0 || patientId == 0)
             return Array.Empty<Claim>();
 
         claims.Add(new Claim("org", tenant.Facility.Name));
         claims.Add(new Claim("org_oid", tenant.Facility.Oid));
         claims.Add(new Claim("pfleger_id", pflegerId.ToString()));
         claims.Add(new Claim("patient_id", patientId.ToString()));
-        claims.Add(new Claim("use_case", utype.ToString()));
+        claims.Add(new Claim("use_case", useCase.ToString()));
         // Each successful call creates a new session id, so the same token used twice gives two
         // different sessions.
         claims.Add(new Claim("session_id", Guid.NewGuid().ToString()));
@@ -157,12 +157,12 @@ public class DemoTokenHandler(
                 _logger?.LogWarning("Failed to read '{pflegerId}'", pflegerId);
                 return [];
             }
-            var thingsIWant = new Claim[]{
+            var claims = new Claim[]{
                 new Claim("family_name", dr["PNachname"] as string ?? "???"),
                 new Claim("given_name", dr["PVorname"] as string ?? "???"),
             };
             dr.Close();
-            return thingsIWant;
+            return claims;
         }
     }
 }

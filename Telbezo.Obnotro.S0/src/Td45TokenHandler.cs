@@ -9,14 +9,14 @@ namespace Telbezo.Obnotro.S0;
  
 public class Td45TokenHandler : ITokenHandler
 { 
-    private TdSettings di; 
+    private TdSettings _settings; 
     protected readonly ILogger? _logger;
 
     public Td45TokenHandler(
         TdSettings settings, 
         ILogger logger)
     {
-        di = settings;
+        _settings = settings;
         _logger = logger;
     }
 
@@ -49,38 +49,38 @@ public class Td45TokenHandler : ITokenHandler
         TenantConfig? tenant = null;
         Guid token = Guid.Empty;  
 
-        if (GuidWithOidParser.Parse(tokenWithTenant, out var _token, out var oid))
+        if (GuidWithOidParser.Parse(tokenWithTenant, out var oidToken, out var oid))
         {
             _logger?.LogDebug("GuidWithOidParser");
             // An OID that matches no configured facility leaves tenant null here, which later
             // becomes an empty TenantConfig.
-            tenant = di.Tenants.Where(x => x.Facility.Oid == oid).FirstOrDefault(); 
-            token = _token;
+            tenant = _settings.Tenants.Where(x => x.Facility.Oid == oid).FirstOrDefault(); 
+            token = oidToken;
         }
-        else if (GuidWithDatabaseParser.Parse(tokenWithTenant, out var _token2, out var db))
+        else if (GuidWithDatabaseParser.Parse(tokenWithTenant, out var dbToken, out var db))
         {
-            tenant = di.Tenants.Where(x => String.Equals(x.Database, db, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
+            tenant = _settings.Tenants.Where(x => String.Equals(x.Database, db, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
 
             // An unknown database name falls back to the first tenant, and with a single tenant
             // that tenant is always used regardless of the name given. First() throws if no
             // tenants are configured.
-            if (tenant == null || di.Tenants.Count == 1)
+            if (tenant == null || _settings.Tenants.Count == 1)
             {
-                tenant = di.Tenants.First();
+                tenant = _settings.Tenants.First();
                 db = tenant.Database;
             }
 
             _logger?.LogDebug("GuidWithDatabaseParser {db}, {tenant}", db, tenant?.Facility?.Name);
-            token = _token2;
+            token = dbToken;
         }
         else if (Guid.TryParse(tokenWithTenant, out var guid))
         {
             _logger?.LogDebug("Guid");
             token = guid;
             // A bare GUID carries no tenant, so one is chosen only when exactly one is configured.
-            if(di.Tenants.Count == 1)
+            if(_settings.Tenants.Count == 1)
             {
-                tenant = di.Tenants.First();
+                tenant = _settings.Tenants.First();
             }
         }
 
@@ -110,7 +110,7 @@ public class Td45TokenHandler : ITokenHandler
 
         try
         {
-            var connectionstring = di.GetConnectionString(tenant.Database);
+            var connectionstring = _settings.GetConnectionString(tenant.Database);
             if (String.IsNullOrEmpty(connectionstring))
             {
                 _logger?.LogWarning("Failed to get connectionstring '{database}'", tenant.Database);
@@ -128,7 +128,7 @@ public class Td45TokenHandler : ITokenHandler
                     cmd.Parameters.Add(new SqlParameter("@SeniorId", SqlDbType.Int) { Direction = ParameterDirection.Output });
                     cmd.Parameters.Add(new SqlParameter("@UseCase", SqlDbType.Int) { Direction = ParameterDirection.Output });
 
-                    var result = await cmd.ExecuteNonQueryAsync();
+                    await cmd.ExecuteNonQueryAsync();
                     // Output parameters come back as DBNull when the procedure sets no value, so
                     // each is type-checked before the casts below.
                     if (cmd.Parameters["@PflegerId"].Value.GetType() != typeof(int))
@@ -162,8 +162,8 @@ public class Td45TokenHandler : ITokenHandler
                     // This adds a second "org" claim with the same value as the first, so readers
                     // of "org" may see it twice.
                     claims.Add(new Claim("org", tenant.Facility.Name)); 
-                    claims.Add(new Claim("app", di.Application.Name));
-                    claims.Add(new Claim("app_oid", di.Application.Oid));
+                    claims.Add(new Claim("app", _settings.Application.Name));
+                    claims.Add(new Claim("app_oid", _settings.Application.Oid));
 
                     // Runs on the same open connection, so it must complete before the using block
                     // disposes the connection.
