@@ -46,8 +46,8 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
 
             if (firstRender)
             {
-                var res0 = await CqClient.GetPatientInfo();
-                if (res0.TryPickT1(out var error, out var res))
+                var patientResult = await CqClient.GetPatientInfo();
+                if (patientResult.TryPickT1(out var error, out var patient))
                 {
                     // The error dialog is not awaited. The delay gives it time to appear before
                     // the re-render, and LoadedInfo stays false, so the grid is never shown.
@@ -58,9 +58,9 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
                     return;
                 }
 
-                Patient = res;
+                Patient = patient;
 
-                var zpi = await CqClient.Query<FindPatientQuery, PatientInfo>(
+                var zpiResult = await CqClient.Query<FindPatientQuery, PatientInfo>(
                     c =>
                     {
                         // SkipLocal limits this query to the Zpi index. The second query below
@@ -69,27 +69,27 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
                     });
                 // A failed index query is not reported. Its column simply stays empty and loading
                 // goes on.
-                if (zpi.TryPickT0(out var zpi2, out var _))
+                if (zpiResult.TryPickT0(out var zpiPatient, out var _))
                 {
-                    PatientZpi = zpi2;
+                    PatientZpi = zpiPatient;
                     // The reference is Patient from GetPatientInfo, so matching fields of the
                     // index record become ticks before the grid is rendered. The Telbezo column
                     // itself is never marked.
-                    fd(Patient, PatientZpi);
+                    MarkMatchingFields(Patient, PatientZpi);
                 }
 
-                var local = await CqClient.Query<FindPatientQuery, PatientInfo>(
+                var localResult = await CqClient.Query<FindPatientQuery, PatientInfo>(
                     c =>
                     {
                         c.SkipZpi = true;
                     });
-                if (local.TryPickT0(out var local2, out var _))
+                if (localResult.TryPickT0(out var localPatient, out var _))
                 {
-                    PatientLocal = local2;
-                    fd(Patient, PatientLocal);
+                    PatientLocal = localPatient;
+                    MarkMatchingFields(Patient, PatientLocal);
                 }
 
-                var patientConfirmed = await CqClient.Query<GetLogsQuery, CQLogEntry[]>(q =>
+                var confirmationLogsResult = await CqClient.Query<GetLogsQuery, CQLogEntry[]>(q =>
                 {
                     q.Case = GetLogsQueryCase.PatientConfirmation;
                     q.IncludeFailed = false;
@@ -97,24 +97,24 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
 
                 // Failing to load the confirmation log or the session stops here before LoadedInfo
                 // is set, so the grid stays hidden even though the patient data was loaded.
-                if (patientConfirmed.TryPickT1(out var _, out var patientConfirmed2))
+                if (confirmationLogsResult.TryPickT1(out var _, out var confirmationLogs))
                 {
                     DialogService?.ShowErrorAsync("Verlauf der Kontaktbestätigung konnte nicht geladen werden!");
                     return;
                 }
 
                 var sessionInfo = await CqClient.GetSessionInfo();
-                if (sessionInfo.TryPickT1(out var sessionError, out var sess))
+                if (sessionInfo.TryPickT1(out var sessionError, out var session))
                 {
                     DialogService?.ShowErrorAsync(sessionError.Text);
                     return;
                 }
 
-                var currentUserId = sess.User.Id;
+                var currentUserId = session.User.Id;
 
                 // Only log entries that carry a ConfirmPatient event and a result with Success
                 // true count as confirmations. Entries without an event or a result are dropped.
-                var successfulConfirmations = patientConfirmed2
+                var successfulConfirmations = confirmationLogs
                     .Where(x => x.Event is not null && x.Event.EntryCase == CQContainer.EntryOneofCase.ConfirmPatient)
                     .Where(x => x.Result?.Success == true)
                     .ToList();
@@ -252,10 +252,10 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
                     AddRow(gridBuilder, 122, "1fr 1fr 1fr 1fr", null, rowBuilder =>
                     {
                         AddCell(rowBuilder, 125, 1, "Geburtsdatum");
-                        // Birth dates are compared by ff rather than fd, because fd only covers
-                        // the text fields.
-                        AddCell(rowBuilder, 130, 2, ff(Patient, PatientLocal));
-                        AddCell(rowBuilder, 135, 3, ff(Patient, PatientZpi));
+                        // Birth dates are compared by BirthdateText rather than MarkMatchingFields, because
+                        // MarkMatchingFields only covers the text fields.
+                        AddCell(rowBuilder, 130, 2, BirthdateText(Patient, PatientLocal));
+                        AddCell(rowBuilder, 135, 3, BirthdateText(Patient, PatientZpi));
                         AddCell(rowBuilder, 140, 4, Patient?.Birthdate?.ToDateTime().ToShortDateString());
                     });
                 }));
@@ -303,7 +303,7 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
                     dialogBuilder.OpenElement(163, "label");
                     dialogBuilder.AddAttribute(164, "style", "text-align: center;");
                     dialogBuilder.AddMarkupContent(165, "Die Bestätigung der Stammdaten von ");
-                    // The name comes from Patient, which fd never marks, so it shows as text.
+                    // The name comes from Patient, which MarkMatchingFields never marks, so it shows as text.
                     dialogBuilder.AddContent(166, Patient?.FamilyName);
                     dialogBuilder.AddContent(167, " ");
                     dialogBuilder.AddContent(168, Patient?.GivenName);
@@ -378,7 +378,7 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
         /// call its original value for a matching field is gone. Does nothing if either side is
         /// null.
         /// </summary>
-        internal static void fd(PatientInfo r, PatientInfo p)
+        internal static void MarkMatchingFields(PatientInfo r, PatientInfo p)
         {
             if (r is null || p is null)
                 return;
@@ -399,7 +399,7 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
         /// equal, otherwise p's formatted date. Example: r and p both holding the same Birthdate2
         /// give "✓"; p without Birthdate2 gives an empty string.
         /// </summary>
-        internal static string ff(PatientInfo r, PatientInfo p)
+        internal static string BirthdateText(PatientInfo r, PatientInfo p)
         {
             if (r is not null && p is not null)
             {
