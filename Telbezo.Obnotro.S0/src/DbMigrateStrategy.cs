@@ -22,9 +22,9 @@ public class DbMigrateStrategy
         var constr = config.GetConnectionString(TdSettings.CsNametdMessageStore);
         if (string.IsNullOrEmpty(constr))
         {
-            var Msg = $"No ConnectionString provided.";
-            logger.LogError(Msg);
-            throw new Exception(Msg);
+            var msg = "No ConnectionString provided.";
+            logger.LogError(msg);
+            throw new Exception(msg);
         }
         // The context is disposed once migrations finish, whether they succeed or throw.
         using (DataContext context = DataContext.Create(constr))

@@ -36,12 +36,12 @@ public class DocumentsMiddleware(RequestDelegate _)
         if (!string.IsNullOrEmpty(path))
         {
             // Any cached result other than the byte form (T0) gets a 404, just like an empty key.
-            var x = cache.GetDocument(path, true);
-            if (x.IsT0)
+            var document = cache.GetDocument(path, true);
+            if (document.IsT0)
             {
                 httpContext.Response.ContentType = "text/html";
                 // Cached bytes are decoded as UTF-8 text and written back as UTF-8.
-                await httpContext.Response.WriteAsync(Encoding.UTF8.GetString(x.AsT0), Encoding.UTF8);
+                await httpContext.Response.WriteAsync(Encoding.UTF8.GetString(document.AsT0), Encoding.UTF8);
                 return;
             }
         }

@@ -30,12 +30,12 @@ public class DocumentsPdfMiddleware(RequestDelegate _)
 
         if (!string.IsNullOrEmpty(path))
         {
-            var x = cache.GetDocument(path, false);
-            if (x.IsT0)
+            var document = cache.GetDocument(path, false);
+            if (document.IsT0)
             {
                 httpContext.Response.ContentType = "application/pdf";
                 // Bytes are written unchanged through the body writer, with no text decoding.
-                await httpContext.Response.BodyWriter.WriteAsync(x.AsT0);
+                await httpContext.Response.BodyWriter.WriteAsync(document.AsT0);
                 return;
             }
         }

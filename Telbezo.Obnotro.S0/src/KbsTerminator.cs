@@ -40,8 +40,8 @@ public class KbsTerminator : IHostedService
     public async Task Kick(Realm facility)
     {
         await using var asyncScope = _scopeFactory.CreateAsyncScope();
-        var _engine = asyncScope.ServiceProvider.GetRequiredService<ICQServiceEngine>();
-        IKbsInfoProvider _kbsinfoprovider = asyncScope.ServiceProvider.GetRequiredService<IKbsInfoProvider>();
+        var engine = asyncScope.ServiceProvider.GetRequiredService<ICQServiceEngine>();
+        IKbsInfoProvider kbsInfoProvider = asyncScope.ServiceProvider.GetRequiredService<IKbsInfoProvider>();
 
         var user = new UserInfo() { Id = "0", FamilyName = "System" };
         var systemSession = new SessionInfo()
@@ -52,11 +52,11 @@ public class KbsTerminator : IHostedService
             User = user
         };
 
-        var theConnectionString = _td45ConnectionStringProvider.Get(facility);
-        TodaysPatientsInHouseProvider todaysPatientInHouseProvider = new TodaysPatientsInHouseProvider(theConnectionString, _logger);
+        var connectionString = _td45ConnectionStringProvider.Get(facility);
+        TodaysPatientsInHouseProvider todaysPatientInHouseProvider = new TodaysPatientsInHouseProvider(connectionString, _logger);
 
         {
-            var patientsWithKbsCreated = await _kbsinfoprovider.GetPatientsOfStatus(
+            var patientsWithKbsCreated = await kbsInfoProvider.GetPatientsOfStatus(
                 systemSession,
                 KbsStatus.Created
             );
@@ -79,7 +79,7 @@ public class KbsTerminator : IHostedService
                 };
 
                 _logger.LogInformation("sending KbsEndCommand: {id} ({name})", patient?.Id, systemSession.SendingFacility.Name);
-                CQResultContainer result = await _engine.Execute(query);
+                CQResultContainer result = await engine.Execute(query);
                 // A failed end command is logged and the loop moves on to the next patient.
                 if (!result.Success)
                 {

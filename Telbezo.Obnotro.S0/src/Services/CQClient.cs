@@ -36,7 +36,7 @@ public class CQClient
         var oSIResult = await GetSessionInfo();
         if (oSIResult.IsT1)
             return oSIResult.AsT1;
-        var _sessionInfo = oSIResult.AsT0;
+        var sessionInfo = oSIResult.AsT0;
 
         //Populate PatientInfo if needed for command
         if (command is ICQMessageWithPatient withPatient)
@@ -48,7 +48,7 @@ public class CQClient
         }
 
         //Now call the service
-        var container = command.CreateContainer(_sessionInfo);
+        var container = command.CreateContainer(sessionInfo);
         var result = await _cqService.Execute(container);
         if (!string.IsNullOrEmpty(result.ErrorText))
             return new ErrorResponse { Text = result.ErrorText };
@@ -66,7 +66,7 @@ public class CQClient
         var oSIResult = await GetSessionInfo();
         if (oSIResult.IsT1)
             return oSIResult.AsT1;
-        var _sessionInfo = oSIResult.AsT0;
+        var sessionInfo = oSIResult.AsT0;
 
         //Populate PatientInfo if needed for query
         if (query is ICQMessageWithPatient withPatient)
@@ -78,7 +78,7 @@ public class CQClient
         }
 
         //Now call the service
-        var container = query.CreateContainer(_sessionInfo);
+        var container = query.CreateContainer(sessionInfo);
         var result = await _cqService.Execute(container);
         if (!string.IsNullOrEmpty(result.ErrorText))
             return new ErrorResponse { Text = result.ErrorText };

@@ -81,14 +81,14 @@ public class KbsView : ComponentBase
         }
 
         // Confirmation counts as given when at least one confirm log entry exists.
-        var isconfirmed = await CqClient.Query<GetLogsQuery, CQLogEntry[]>(q =>
+        var confirmationLogs = await CqClient.Query<GetLogsQuery, CQLogEntry[]>(q =>
         {
             q.Case = GetLogsQueryCase.PatientConfirmation;
         });
 
         // A failed log query is treated the same as no entries: IsConfirmed becomes false and the
         // "not confirmed" prompt shows instead of the status.
-        IsConfirmed = isconfirmed.IsT0 && isconfirmed.AsT0.Any();
+        IsConfirmed = confirmationLogs.IsT0 && confirmationLogs.AsT0.Any();
 
         // KbsState is set only after IsConfirmed, so the next render sees both values together.
         KbsState = kbsresult.AsT0;

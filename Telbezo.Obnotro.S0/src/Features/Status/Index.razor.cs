@@ -60,8 +60,8 @@ public partial class Index
             this.showStatic = _contextAccessor?.HttpContext?.Request.Query.Any(x => x.Key.Equals("static", StringComparison.OrdinalIgnoreCase)) ?? false;
             if (!this.showStatic)
             {
-                var userAgents = _contextAccessor?.HttpContext?.Request.Headers.Where(x => x.Key.Equals("User-Agent", StringComparison.OrdinalIgnoreCase)).Select(x => x.Value.ToString() ?? string.Empty).FirstOrDefault() ?? string.Empty;
-                this.showStatic = string.IsNullOrEmpty(userAgents) || userAgents.Contains("WindowsPowerShell");
+                var userAgent = _contextAccessor?.HttpContext?.Request.Headers.Where(x => x.Key.Equals("User-Agent", StringComparison.OrdinalIgnoreCase)).Select(x => x.Value.ToString() ?? string.Empty).FirstOrDefault() ?? string.Empty;
+                this.showStatic = string.IsNullOrEmpty(userAgent) || userAgent.Contains("WindowsPowerShell");
             }
 
             if (showStatic)

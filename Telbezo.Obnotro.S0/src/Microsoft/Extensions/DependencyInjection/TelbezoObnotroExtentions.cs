@@ -32,8 +32,8 @@ public static class TelbezoObnotroExtentions {
     configuration.Bind(tdSettings);
     services.AddSingleton(tdSettings);
 
-    var dmActive = configuration.GetValue<bool>("DemoProvider:Active");
-    if (!dmActive) {
+    var demoActive = configuration.GetValue<bool>("DemoProvider:Active");
+    if (!demoActive) {
       services.AddSingleton<ITokenHandler>(sp => new Td45TokenHandler(tdSettings, sp.GetRequiredService<ILogger<Td45TokenHandler>>()));
     } else {
       // Demo handler indexes the td45 connection string directly, so a missing entry fails when
