@@ -66,20 +66,20 @@ internal class Program : ProgramBase
         var configuration = builder.Build();
 
         // Logging is set up before the job so its failure below can be logged.
-        Serilog.Log.Logger = new LoggerConfiguration()
+        Log.Logger = new LoggerConfiguration()
             .ReadFrom.Configuration(configuration)
             .CreateLogger();
 
-        var s = new KickKbsEndStrategy();
+        var strategy = new KickKbsEndStrategy();
         try
         {
-            await s.Kick(configuration);
+            await strategy.Kick(configuration);
         }
         catch (Exception ex)
         {
             // Failures are logged and swallowed, so the process exits normally even when the job
             // fails.
-            Serilog.Log.Logger.Error(ex, "KickKbsEndStrategy.Kick failed: " + ex.Message);
+            Log.Logger.Error(ex, "KickKbsEndStrategy.Kick failed: " + ex.Message);
         }
     }
 
@@ -95,7 +95,7 @@ internal class Program : ProgramBase
             .AddEnvironmentVariables();
         var configuration = builder.Build();
 
-        Serilog.Log.Logger = new LoggerConfiguration()
+        Log.Logger = new LoggerConfiguration()
             .ReadFrom.Configuration(configuration)
             .CreateLogger();
 
@@ -190,15 +190,15 @@ internal class Program : ProgramBase
                 return new HttpClientHandler
                 {
                     ServerCertificateCustomValidationCallback = (
-                        m,
-                        c,
-                        ch,
-                        e
+                        request,
+                        certificate,
+                        chain,
+                        errors
                     ) =>
                     {
                         // Certificate errors are accepted only for loopback request URIs on the
                         // "localhost" client; other hosts still need a valid certificate.
-                        return e == SslPolicyErrors.None || m.RequestUri?.IsLoopback == true;
+                        return errors == SslPolicyErrors.None || request.RequestUri?.IsLoopback == true;
                     }
                 };
             });
