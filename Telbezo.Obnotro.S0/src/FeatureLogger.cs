@@ -32,11 +32,11 @@ public class FeatureLogger : IFeatureLogger
             // The response status is not checked.
             try
             {
-                var resp = await client.PostAsync("https://localhost/worker/feature", new FormUrlEncodedContent(formHttpContent));
+                await client.PostAsync("https://localhost/worker/feature", new FormUrlEncodedContent(formHttpContent));
             }
-            catch (Exception e1)
+            catch (Exception e)
             {
-                _logger.LogError(e1, "Error logging feature");
+                _logger.LogError(e, "Error logging feature");
             }
         }
     }

@@ -60,7 +60,6 @@ public class KickKbsEndStrategy
         ObnotroServices.AddTransient<IFeatureLogger, FeatureLogger>();
         ObnotroServices.AddHttpClient();
 
-        var serviceProvider = ObnotroServices.BuildServiceProvider();
-        return serviceProvider;
+        return ObnotroServices.BuildServiceProvider();
     }
 }

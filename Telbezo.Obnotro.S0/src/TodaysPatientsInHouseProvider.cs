@@ -84,7 +84,7 @@ WHERE s.SeniorId = @seniorId";
                             return null;
                         }
 
-                        var patinfo = new PatientInfo()
+                        return new PatientInfo()
                         {
                             Id = (reader["SeniorID"] as int? ?? 0).ToString(),
                             FamilyName = (reader["Nachname"] as string) ?? String.Empty,
@@ -93,8 +93,6 @@ WHERE s.SeniorId = @seniorId";
                             GenderText = (reader["geschlecht"] as string) ?? String.Empty,
                             SocialSecurityNumber = (reader["VNummer1"] as string) ?? String.Empty
                         };
-
-                        return patinfo;
                     }
                 }
             }

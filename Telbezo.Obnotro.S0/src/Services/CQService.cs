@@ -59,7 +59,6 @@ public class CQService
             return new CQResultContainer { ErrorText = "Invalid Authenticationdata" };
         }
 
-        var response = await _patientInfoProvider.Get(oidNumber, seniorId);
-        return response;
+        return await _patientInfoProvider.Get(oidNumber, seniorId);
     }
 }

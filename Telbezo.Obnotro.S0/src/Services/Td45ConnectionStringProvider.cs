@@ -21,7 +21,6 @@ public class Td45ConnectionStringProvider
         var dbName = _settings.Tenants.Where(x => x.Facility.Oid == facility.Oid).Select(x => x.Database).FirstOrDefault();
         if (string.IsNullOrEmpty(dbName))
             throw new Exception("tenant not found");
-        var result = _settings.GetConnectionString(dbName);
-        return result;
+        return _settings.GetConnectionString(dbName);
     }
 }
