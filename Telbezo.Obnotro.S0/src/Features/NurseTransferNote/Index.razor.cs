@@ -17,7 +17,7 @@ public partial class Index
     private CQClient? CqClient { get; set; }
 
     [Inject]
-    private Microsoft.FluentUI.AspNetCore.Components.IDialogService? DialogService { get; set; }
+    private IDialogService? DialogService { get; set; }
 
     [Inject]
     private IMemoryCache? Cache { get; set; }
@@ -32,7 +32,7 @@ public partial class Index
     private Stylesheets? Stylesheets { get; set; }
 
     [Inject]
-    private Microsoft.Extensions.Configuration.IConfiguration? Configuration { get; set; }
+    private IConfiguration? Configuration { get; set; }
 
     [Inject]
     private TransferNoteService? TransferNoteService { get; set; }
