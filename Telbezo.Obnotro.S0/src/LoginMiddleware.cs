@@ -16,7 +16,7 @@ public class LoginMiddleware(RequestDelegate _)
     /// Signs in from the token query parameter and redirects by use case. Anything else signs the
     /// user out and redirects to /loginerror.
     /// </summary>
-    public async Task InvokeAsync(HttpContext httpContext, ITokenHandler td45TokenHandler, AccountEventService accountEventService, ILogger<LoginMiddleware> logger)
+    public async Task InvokeAsync(HttpContext httpContext, ITokenHandler tokenHandler, AccountEventService accountEventService, ILogger<LoginMiddleware> logger)
     {
         logger.LogDebug("Invoke LoginMiddleware");
         var token = httpContext.Request.Query["token"].FirstOrDefault();
@@ -26,7 +26,7 @@ public class LoginMiddleware(RequestDelegate _)
 
         if (!string.IsNullOrEmpty(token))
         {
-            var claims = await td45TokenHandler.Get(token);
+            var claims = await tokenHandler.Get(token);
             if (claims != null && claims.Any())
             {
                 var identity = new ClaimsIdentity(claims, "auth");
@@ -39,10 +39,10 @@ public class LoginMiddleware(RequestDelegate _)
                     UserId = int.TryParse(principal.Claims.Where(x => x.Type == "pfleger_id").FirstOrDefault()?.Value ?? string.Empty, out int u) ? u : 0,
                 });
                 await httpContext.SignInAsync(principal);
-                var utype = int.TryParse(principal.Claims.Where(x => x.Type == "use_case").FirstOrDefault()?.Value ?? string.Empty, out int t) ? t : 0;
+                var useCase = int.TryParse(principal.Claims.Where(x => x.Type == "use_case").FirstOrDefault()?.Value ?? string.Empty, out int t) ? t : 0;
                 // An unknown or zero use case falls through the switch, so the user is signed out
                 // again and sent to the error page.
-                switch ((TdUseCases)utype)
+                switch ((TdUseCases)useCase)
                 {
                     case TdUseCases.Kbs:
                         httpContext.Response.Redirect(base_path + "/kbs");

@@ -50,10 +50,10 @@ public class Autologout : ComponentBase, IDisposable
         var result = await CqClient.GetSessionInfo();
         if (result.IsT0)
         {
-            var sinfo = result.AsT0;
+            var sessionInfo = result.AsT0;
             // Throws if the session's user id is not an integer. Only a login by this same user
             // with a different session id triggers the redirect.
-            if (e.UserId == int.Parse(sinfo.User.Id) && sinfo.SessionId != e.SessionId)
+            if (e.UserId == int.Parse(sessionInfo.User.Id) && sessionInfo.SessionId != e.SessionId)
             {
                 Logger?.LogDebug("navigate to loggedout");
                 var baseUrl = NavigationManager?.GetHttpsBaseUri();

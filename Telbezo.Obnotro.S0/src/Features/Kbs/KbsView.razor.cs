@@ -296,13 +296,13 @@ public class KbsView : ComponentBase
     /// </summary>
     private async Task LoadLogs()
     {
-        var res = await CqClient.Query<GetLogsQuery, CQLogEntry[]>(q =>
+        var logsResult = await CqClient.Query<GetLogsQuery, CQLogEntry[]>(q =>
         {
             q.IncludeFailed = true;
         });
-        if(res.IsT0) 
+        if(logsResult.IsT0) 
         {
-            var logs = res.AsT0;
+            var logs = logsResult.AsT0;
             // Event kinds to leave out of the operation history; none of the current ones is.
             var ignoreCases = Array.Empty<CQContainer.EntryOneofCase>();
 
