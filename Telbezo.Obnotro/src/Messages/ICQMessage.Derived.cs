@@ -1,5 +1,3 @@
-using System.Collections.Concurrent;
-using System.Xml.Serialization;
 using Telbezo.Obnotro.Model;
 
 namespace Telbezo.Obnotro.Messages
