@@ -158,7 +158,7 @@ where m.TypeId = @kbsTypeId";
         if (lastWriteOptOutMessage?.Result != null)
         {
             kbsInfo.WriteOptOutMessageFound = true;
-            kbsInfo.WriteOptOutMessageInPast = lastWriteOptOutMessage.Date.ToUniversalTime();
+            kbsInfo.WriteOptOutMessageDate = lastWriteOptOutMessage.Date.ToUniversalTime();
         }
     }
 }

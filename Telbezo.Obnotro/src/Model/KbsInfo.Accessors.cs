@@ -22,6 +22,6 @@ namespace Telbezo.Obnotro.Model
         /// <summary>
         /// When the newest write opt-out message was stored; not serialized.
         /// </summary>
-        public DateTime WriteOptOutMessageInPast { get; set; }
+        public DateTime WriteOptOutMessageDate { get; set; }
     }
 }
