@@ -23,7 +23,7 @@ public static class ModelExtensions
                 .Where(x => x.Key == Oids.svnr)
                 .Select(x => x.Value)
                 .FirstOrDefault(),
-            Birthdate2 = person.BirthDate
+            BirthdateAsDateTime = person.BirthDate
         };
     }
     public static DocumentInfo ToLocal(this DocumentMetadata metadaten)

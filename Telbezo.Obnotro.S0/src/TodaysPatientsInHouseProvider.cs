@@ -89,7 +89,7 @@ WHERE s.SeniorId = @seniorId";
                             Id = (reader["SeniorID"] as int? ?? 0).ToString(),
                             FamilyName = (reader["Nachname"] as string) ?? String.Empty,
                             GivenName = (reader["Vorname"] as string) ?? String.Empty,
-                            Birthdate2 = reader["Geburtsdatum"] is DateTime ? (DateTime)reader["Geburtsdatum"] : null,
+                            BirthdateAsDateTime = reader["Geburtsdatum"] is DateTime ? (DateTime)reader["Geburtsdatum"] : null,
                             GenderText = (reader["geschlecht"] as string) ?? String.Empty,
                             SocialSecurityNumber = (reader["VNummer1"] as string) ?? String.Empty
                         };

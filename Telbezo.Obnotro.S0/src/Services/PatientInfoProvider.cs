@@ -54,7 +54,7 @@ public class PatientInfoProvider
                 Id = ((reader["SeniorID"] as int?) ?? 0).ToString(),
                 FamilyName = (reader["Nachname"] as string) ?? string.Empty,
                 GivenName = (reader["Vorname"] as string) ?? string.Empty,
-                Birthdate2 = (reader["Geburtsdatum"] is DateTime birthdate) ? birthdate : null,
+                BirthdateAsDateTime = (reader["Geburtsdatum"] is DateTime birthdate) ? birthdate : null,
                 GenderText = (reader["geschlecht"] as string) ?? string.Empty,
                 SocialSecurityNumber = (reader["VNummer1"] as string) ?? string.Empty
             };

@@ -185,7 +185,7 @@ namespace Telbezo.Obnotro.Hl7
         /// Birthdate is written as yyyyMMdd or left empty; the patient Id also fills the visit
         /// number field.
         /// </summary>
-        private string GetPID() => $"PID|||{string.Join("~", GetPID3())}||{EscapeValue(_patient.FamilyName)}^{EscapeValue(_patient.GivenName)}^^^^^L||{(_patient.Birthdate2.HasValue ? _patient.Birthdate2.Value.ToString("yyyyMMdd") : string.Empty)}|{EscapeValue(_patient.GenderText)}||||||||||{EscapeValue(_patient.Id)}^^^{GetRealmId(_sourceFacility).Replace("^", "&")}";
+        private string GetPID() => $"PID|||{string.Join("~", GetPID3())}||{EscapeValue(_patient.FamilyName)}^{EscapeValue(_patient.GivenName)}^^^^^L||{(_patient.BirthdateAsDateTime.HasValue ? _patient.BirthdateAsDateTime.Value.ToString("yyyyMMdd") : string.Empty)}|{EscapeValue(_patient.GenderText)}||||||||||{EscapeValue(_patient.Id)}^^^{GetRealmId(_sourceFacility).Replace("^", "&")}";
         /// <summary>
         /// Repeats the identifier list: the local Id as PI, then the social security number as SS;
         /// empty values are skipped, so the list can be empty.

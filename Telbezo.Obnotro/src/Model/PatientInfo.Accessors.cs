@@ -7,7 +7,7 @@ namespace Telbezo.Obnotro.Model
         /// <summary>
         /// Birthdate as a DateTime. Database values carry no kind; the calendar date is kept as UTC.
         /// </summary>
-        public DateTime? Birthdate2
+        public DateTime? BirthdateAsDateTime
         {
             get => Birthdate?.ToDateTime();
             set => Birthdate = value.HasValue ? Timestamp.FromDateTime(DateTime.SpecifyKind(value.Value, DateTimeKind.Utc)) : null;

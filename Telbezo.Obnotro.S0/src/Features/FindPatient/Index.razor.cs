@@ -396,22 +396,22 @@ namespace Telbezo.Obnotro.S0.Features.FindPatient
 
         /// <summary>
         /// Returns the birth date text for the p column: "✓" when both birth dates are set and
-        /// equal, otherwise p's formatted date. Example: r and p both holding the same Birthdate2
-        /// give "✓"; p without Birthdate2 gives an empty string.
+        /// equal, otherwise p's formatted date. Example: r and p both holding the same BirthdateAsDateTime
+        /// give "✓"; p without BirthdateAsDateTime gives an empty string.
         /// </summary>
         internal static string BirthdateText(PatientInfo r, PatientInfo p)
         {
             if (r is not null && p is not null)
             {
-                if (r.Birthdate2 is not null && p.Birthdate2 is not null)
+                if (r.BirthdateAsDateTime is not null && p.BirthdateAsDateTime is not null)
                 {
-                    if (r.Birthdate2.Value == p.Birthdate2.Value)
+                    if (r.BirthdateAsDateTime.Value == p.BirthdateAsDateTime.Value)
                         return "✓";
                 }
             }
-            // The date is only shown when p has Birthdate2, although the text itself is formatted
+            // The date is only shown when p has BirthdateAsDateTime, although the text itself is formatted
             // from Birthdate. Without Birthdate it falls back to an empty string.
-            return p?.Birthdate2 is not null ? p?.Birthdate?.ToDateTime().ToShortDateString() ?? string.Empty : string.Empty;
+            return p?.BirthdateAsDateTime is not null ? p?.Birthdate?.ToDateTime().ToShortDateString() ?? string.Empty : string.Empty;
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace Telbezo.Obnotro.Elverio
                 },
                 familyName = local.FamilyName,
                 givenName = local.GivenName,
-                birthdate = local.Birthdate2,
+                birthdate = local.BirthdateAsDateTime,
                 gender = local.GenderText,
                 socialSecurityNumber = local.SocialSecurityNumber
             };
@@ -79,7 +79,7 @@ namespace Telbezo.Obnotro.Elverio
                 Id = elverio.sourcePatientID?.extension ?? "???",
                 FamilyName = elverio.familyName ?? string.Empty,
                 GivenName = elverio.givenName ?? string.Empty,
-                Birthdate2 = elverio.birthdate,
+                BirthdateAsDateTime = elverio.birthdate,
                 GenderText = elverio.gender ?? string.Empty,
                 SocialSecurityNumber = elverio.socialSecurityNumber ?? string.Empty
             };
