@@ -23,22 +23,22 @@ namespace Telbezo.Obnotro.DataProviders
             {
                 var rawData = Convert.FromBase64String(Content);
 
-                const X509KeyStorageFlags X509KeyStorageFlags509 = X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.Exportable;
+                const X509KeyStorageFlags keyStorageFlags = X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.Exportable;
 
                 if (string.IsNullOrEmpty(Password))
                     myCert = X509CertificateLoader.LoadCertificate(rawData);
                 else
-                    myCert = X509CertificateLoader.LoadPkcs12(rawData, Password, X509KeyStorageFlags509);
+                    myCert = X509CertificateLoader.LoadPkcs12(rawData, Password, keyStorageFlags);
             }
 
             if (myCert == null && !string.IsNullOrEmpty(Thumb))
             {
                 foreach (var selectedStore in new StoreLocation[] { StoreLocation.LocalMachine, StoreLocation.CurrentUser })
                 {
-                    using var store509 = new X509Store(selectedStore);
-                    store509.Open(OpenFlags.ReadOnly);
-                    var certificates = store509.Certificates.Find(X509FindType.FindByThumbprint, Thumb, false);
-                    store509.Close();
+                    using var store = new X509Store(selectedStore);
+                    store.Open(OpenFlags.ReadOnly);
+                    var certificates = store.Certificates.Find(X509FindType.FindByThumbprint, Thumb, false);
+                    store.Close();
 
                     foreach (X509Certificate2 it in certificates)
                     {
