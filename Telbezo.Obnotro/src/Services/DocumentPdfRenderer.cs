@@ -51,10 +51,10 @@ namespace Telbezo.Obnotro.Services
         /// </summary>
         public ValueOrError<byte[]> RenderPdf(byte[] document)
         {
-            var tempFile = Path.GetTempFileName();
-            var tempFile2 = new FileInfo(Path.GetTempFileName());
+            var inputFile = Path.GetTempFileName();
+            var outputFile = new FileInfo(Path.GetTempFileName());
 
-            File.WriteAllBytes(tempFile, document);
+            File.WriteAllBytes(inputFile, document);
 
             var jars = new[] { @"CDA2PDF-API.jar", @"CDA2PDF-DEPS.jar", @"CDA2PDF-Demo.jar" };
 
@@ -62,9 +62,9 @@ namespace Telbezo.Obnotro.Services
             {
                 $"-classpath {string.Join(";", jars)}",
                 @"at.gv.obnotro.cdaconverter.demo.CDA2PDFDemo",
-                $"\"{tempFile}\"",
-                $"\"{tempFile2.Directory.FullName}/\"",
-                $"\"{tempFile2.Name}\"",
+                $"\"{inputFile}\"",
+                $"\"{outputFile.Directory.FullName}/\"",
+                $"\"{outputFile.Name}\"",
             };
 
             var startInfo = new ProcessStartInfo()
@@ -87,19 +87,19 @@ namespace Telbezo.Obnotro.Services
                 }
                 catch (Exception ex)
                 {
-                    File.Delete(tempFile);
-                    File.Delete(tempFile2.FullName);
+                    File.Delete(inputFile);
+                    File.Delete(outputFile.FullName);
                     return new ErrorResponse(ex.Message);
                 }
 
-                File.Delete(tempFile);
-                var document2 = File.ReadAllBytes(tempFile2.FullName);
-                File.Delete(tempFile2.FullName);
+                File.Delete(inputFile);
+                var pdf = File.ReadAllBytes(outputFile.FullName);
+                File.Delete(outputFile.FullName);
 
-                if (document2.Length == 0)
+                if (pdf.Length == 0)
                     return new ErrorResponse("Das Dokument konnte nicht als Pdf erstellt werden.");
 
-                return document2;
+                return pdf;
             }
         }
     }
