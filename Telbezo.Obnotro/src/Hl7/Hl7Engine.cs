@@ -90,9 +90,9 @@ namespace Telbezo.Obnotro.Hl7
                 return (false, "got no hl7-connection");
             }
 
-            var pp = new PipeParser();
-            var ms = pp.Encode(msg);
-            _logger.LogDebug(ms);
+            var parser = new PipeParser();
+            var encodedMessage = parser.Encode(msg);
+            _logger.LogDebug(encodedMessage);
 
             IMessage? response;
             try
@@ -101,8 +101,8 @@ namespace Telbezo.Obnotro.Hl7
                 // message.
                 response = (await conn.Send<IMessage>(msg)).Message;
                 _logger.LogDebug(message: "hl7 msg sended");
-                var s = pp.Encode(response);
-                _logger.LogDebug(s);
+                var encodedResponse = parser.Encode(response);
+                _logger.LogDebug(encodedResponse);
             }
             catch (Exception ex)
             {
@@ -114,7 +114,7 @@ namespace Telbezo.Obnotro.Hl7
 
             var result = response.AnalyseACK();
             // A null acknowledgement outcome counts as not acknowledged.
-            return (result.Item1 ?? false, result.Item2);
+            return (result.success ?? false, result.message);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace Telbezo.Obnotro.Hl7
                 .SetFacility(session.SendingFacility)
                 .SetApplication(session.SendingApplication)
                 .SetReceivingApplication(_config.ReceivingApplication)
-                .SetReveivingFacility(_config.ReceivingFacility)
+                .SetReceivingFacility(_config.ReceivingFacility)
                 .SetUser(session.User)
                 .SetDate(DateTime.Now);
 

@@ -53,7 +53,7 @@ namespace Telbezo.Obnotro.Hl7
             return this;
         }
 
-        public MessageBuilder SetReveivingFacility(Realm receivingFacility)
+        public MessageBuilder SetReceivingFacility(Realm receivingFacility)
         {
             _receivingFacility = receivingFacility;
             return this;
@@ -112,10 +112,10 @@ namespace Telbezo.Obnotro.Hl7
         private IMessage CreateA0X(string triggerEvent)
         {
             var sb = new StringBuilder();
-            var mst = "ADT";
+            var messageType = "ADT";
             // For "A11" the structure becomes ADT_A09; other triggers map to ADT_ plus the
             // trigger, e.g. "A03" gives ADT_A03.
-            sb.AppendLine(GetMSH(mst, triggerEvent, mst + "_" + (triggerEvent == "A11" ? "A09" : triggerEvent)));
+            sb.AppendLine(GetMSH(messageType, triggerEvent, messageType + "_" + (triggerEvent == "A11" ? "A09" : triggerEvent)));
             sb.AppendLine(GetEVN());
             sb.AppendLine(GetPID());
             sb.AppendLine(GetPV1(triggerEvent));
