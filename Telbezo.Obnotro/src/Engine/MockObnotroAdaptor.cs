@@ -44,7 +44,7 @@ namespace Telbezo.Obnotro.Engine
 
             try
             {
-                string documentPath = _configuration.GetValue<string>("ObnotroEndpoints:Demo:DocumentPath")!;
+                string documentPath = _configuration.GetValue<string>("ObnotroEndpoints:Demo:DocumentPath");
                 if (string.IsNullOrEmpty(documentPath))
                     return FailedResult();
 
@@ -132,7 +132,7 @@ namespace Telbezo.Obnotro.Engine
                             Title = title,
                             Institution = institution,
                             Author = fullName,
-                            Date = System.DateTimeOffset.TryParseExact(date, "yyyyMMddHHmm", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var timestamp)
+                            Date = DateTimeOffset.TryParseExact(date, "yyyyMMddHHmm", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var timestamp)
                                                                 ? timestamp.DateTime.ToUniversalTime().ToTimestamp()
                                                                 : null,
                             EntryUUId = Guid.NewGuid().ToString(),
@@ -167,11 +167,11 @@ namespace Telbezo.Obnotro.Engine
             if (resultList == null || !resultList.Any())
                 return new CQResultContainer() { Success = true, Patient = patient };
 
-            foreach (var item in resultList!)
+            foreach (var item in resultList)
             {
                 if (item.SocialSecurityNumber == patient.SocialSecurityNumber)
                 {
-                    var returnValue = new CQResultContainer()
+                    return new CQResultContainer()
                     {
                         Success = true,
                         ErrorText = string.Empty,
@@ -180,11 +180,9 @@ namespace Telbezo.Obnotro.Engine
                             FamilyName = item.FamilyName,
                             GivenName = item.GivenName,
                             SocialSecurityNumber = item.SocialSecurityNumber,
-                            Birthdate = item.BirthDate.HasValue ? Timestamp.FromDateTime(DateTime.SpecifyKind(item.BirthDate.Value, DateTimeKind.Utc)) : (Timestamp)null
+                            Birthdate = item.BirthDate.HasValue ? Timestamp.FromDateTime(DateTime.SpecifyKind(item.BirthDate.Value, DateTimeKind.Utc)) : null
                         }
                     };
-
-                    return returnValue;
                 }
             }
 
