@@ -45,11 +45,10 @@ public sealed class GetKbsInfoQuery : IQuery<KbsInfo>,
 
     public CQContainer CreateContainer()
     {
-        var container = new CQContainer
+        return new CQContainer
         {
             GetKbsInfo = this
         };
-        return container;
     }
 
     public KbsInfo GetResult(CQResultContainer resultContainer)

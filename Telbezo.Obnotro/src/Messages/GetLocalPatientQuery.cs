@@ -37,11 +37,10 @@ public sealed class GetLocalPatientQuery : IQuery<PatientInfo>,
 
     public CQContainer CreateContainer()
     {
-        var container = new CQContainer
+        return new CQContainer
         {
             GetLocalPatient = this
         };
-        return container;
     }
 
     public PatientInfo GetResult(CQResultContainer resultContainer)

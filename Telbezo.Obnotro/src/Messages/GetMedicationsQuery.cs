@@ -32,11 +32,10 @@ public sealed class GetMedicationsQuery : IQuery<byte[]>,
 
     public CQContainer CreateContainer()
     {
-        var container = new CQContainer
+        return new CQContainer
         {
             GetMedications = this
         };
-        return container;
     }
 
     public byte[] GetResult(CQResultContainer resultContainer)

@@ -30,11 +30,10 @@ public sealed class GetSessionInfoQuery : IQuery<GetSessionResult>,
 
     public CQContainer CreateContainer()
     {
-        var container = new CQContainer
+        return new CQContainer
         {
             GetSessionInfo = this
         };
-        return container;
     }
 
     public GetSessionResult GetResult(CQResultContainer resultContainer)
