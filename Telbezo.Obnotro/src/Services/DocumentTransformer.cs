@@ -45,7 +45,7 @@ namespace Telbezo.Obnotro.Services
                                 var result = this._stylesheets.Transform(xPathDocument);
                                 return  Encoding.UTF8.GetBytes(result);
                             }
-                            catch (System.Exception ex)
+                            catch (Exception ex)
                             {
                                 return new ErrorResponse(ex.Message);
                             }
